@@ -1,0 +1,143 @@
+namespace DataAccessLayerProxy.Resources {
+    using System;
+    
+    
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    // Questa classe è stata generata automaticamente dalla classe StronglyTypedResourceBuilder.
+    // tramite uno strumento quale ResGen o Visual Studio.
+    // Per aggiungere o rimuovere un membro, modificare il file con estensione ResX ed eseguire nuovamente ResGen
+    // con l'opzione /str oppure ricompilare il progetto VS.
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Settings {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Settings() {
+        }
+        
+        /// <summary>
+        ///   Restituisce l'istanza di ResourceManager nella cache usata da questa classe.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("DataAccessLayerProxy.Resources.Settings", typeof(Settings).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Esegue l'override della proprietà CurrentUICulture del thread corrente per tutte le
+        ///   ricerche di risorse eseguite utilizzando questa classe di resource strongly typed.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        ///<summary>
+        /// Cerca una risorsa localizzata di tipo System.String.
+        ///</summary>
+        internal static string AbilitaSuoniComandeBevande {
+            get {
+                return ResourceManager.GetString("AbilitaSuoniComandeBevande", resourceCulture);
+            }
+        }
+        
+        ///<summary>
+        /// Cerca una risorsa localizzata di tipo System.String.
+        ///</summary>
+        internal static string AbilitaSuoniComandePortate {
+            get {
+                return ResourceManager.GetString("AbilitaSuoniComandePortate", resourceCulture);
+            }
+        }
+        
+        ///<summary>
+        /// Cerca una risorsa localizzata di tipo System.String.
+        ///</summary>
+        internal static string AlertEmailMagazzino {
+            get {
+                return ResourceManager.GetString("AlertEmailMagazzino", resourceCulture);
+            }
+        }
+        
+        ///<summary>
+        /// Cerca una risorsa localizzata di tipo System.String.
+        ///</summary>
+        internal static string CostoCoperto {
+            get {
+                return ResourceManager.GetString("CostoCoperto", resourceCulture);
+            }
+        }
+        
+        ///<summary>
+        /// Cerca una risorsa localizzata di tipo System.String.
+        ///</summary>
+        internal static string DataUltimaNotificaEmail {
+            get {
+                return ResourceManager.GetString("DataUltimaNotificaEmail", resourceCulture);
+            }
+        }
+        
+        ///<summary>
+        /// Cerca una risorsa localizzata di tipo System.String.
+        ///</summary>
+        internal static string DimensioniCaratteriStampa {
+            get {
+                return ResourceManager.GetString("DimensioniCaratteriStampa", resourceCulture);
+            }
+        }
+        
+        ///<summary>
+        /// Cerca una risorsa localizzata di tipo System.String.
+        ///</summary>
+        internal static string EmailAlertMagazzino {
+            get {
+                return ResourceManager.GetString("EmailAlertMagazzino", resourceCulture);
+            }
+        }
+        
+        ///<summary>
+        /// Cerca una risorsa localizzata di tipo System.String.
+        ///</summary>
+        internal static string StampaComandeBevande {
+            get {
+                return ResourceManager.GetString("StampaComandeBevande", resourceCulture);
+            }
+        }
+        
+        ///<summary>
+        /// Cerca una risorsa localizzata di tipo System.String.
+        ///</summary>
+        internal static string StampaComandePortate {
+            get {
+                return ResourceManager.GetString("StampaComandePortate", resourceCulture);
+            }
+        }
+        
+        ///<summary>
+        /// Cerca una risorsa localizzata di tipo System.String.
+        ///</summary>
+        internal static string TastieraSuSchermo {
+            get {
+                return ResourceManager.GetString("TastieraSuSchermo", resourceCulture);
+            }
+        }
+    }
+}
