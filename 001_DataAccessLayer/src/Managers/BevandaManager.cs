@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccessLayer.Objects;
 using DataAccessLayer.Utilities;
+using Microsoft.EntityFrameworkCore;
 
 namespace DataAccessLayer.Managers
 {
