@@ -12,6 +12,11 @@ public class Archivio
     public List<Bevanda> Bevande { get; } = new();
     public List<Ingrediente> Ingredienti { get; } = new();
     public List<Impostazione> Impostazioni { get; } = new();
+    /// <summary>
+    /// The accounts, each with the password it was registered with.
+    /// </summary>
+    public List<Utente> Utenti { get; } = new();
+    public List<(Guid IdUtente, Device Device)> Dispositivi { get; } = new();
 
     /// <summary>
     /// Dishes and drinks travel with their type, looked up anew from the type's Id.

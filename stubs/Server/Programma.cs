@@ -34,6 +34,7 @@ public static class Programma
 
         Archivio archivio = new();
         Catalogo.Mappa(app, archivio);
+        Utenti.Mappa(app, archivio);
         return app;
     }
 

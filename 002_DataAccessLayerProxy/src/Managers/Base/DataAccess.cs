@@ -16,6 +16,7 @@ public class DataAccess
     public ComandaManagerProxy ComandaManager { get; } = new();
     public ConsegnaBevandaManagerProxy ConsegnaBevandaManager { get; } = new();
     public ConsegnaPortataManagerProxy ConsegnaPortataManager { get; } = new();
+    public DeviceManagerProxy DeviceManager { get; } = new();
     public ImpostazioneManagerProxy ImpostazioneManager { get; } = new();
     public IngredienteManagerProxy IngredienteManager { get; } = new();
     public OperazioneMagazzinoBevandaManagerProxy OperazioneMagazzinoBevandaManager { get; } = new();
@@ -25,4 +26,5 @@ public class DataAccess
     public TavoloManagerProxy TavoloManager { get; } = new();
     public TipoBevandaManagerProxy TipoBevandaManager { get; } = new();
     public TipoPortataManagerProxy TipoPortataManager { get; } = new();
+    public UtenteManagerProxy UtenteManager { get; } = new();
 }
