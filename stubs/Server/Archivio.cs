@@ -17,6 +17,16 @@ public class Archivio
     /// </summary>
     public List<Utente> Utenti { get; } = new();
     public List<(Guid IdUtente, Device Device)> Dispositivi { get; } = new();
+    /// <summary>
+    /// Bills with their orders, rows and covers; a takeaway's bill is in Conti, the takeaway in
+    /// Asporti. Neither holds the other, nor an order its bill.
+    /// </summary>
+    public List<Conto> Conti { get; } = new();
+    public List<Asporto> Asporti { get; } = new();
+    /// <summary>
+    /// The amount each settled bill was settled for.
+    /// </summary>
+    public Dictionary<Guid, decimal> Importi { get; } = new();
 
     /// <summary>
     /// Dishes and drinks travel with their type, looked up anew from the type's Id.

@@ -35,6 +35,9 @@ public static class Programma
         Archivio archivio = new();
         Catalogo.Mappa(app, archivio);
         Utenti.Mappa(app, archivio);
+        Conti.Mappa(app, archivio);
+        Comande.Mappa(app, archivio);
+        Statistiche.Mappa(app, archivio);
         return app;
     }
 

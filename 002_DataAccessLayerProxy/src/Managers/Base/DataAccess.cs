@@ -16,6 +16,8 @@ public class DataAccess
     public ComandaManagerProxy ComandaManager { get; } = new();
     public ConsegnaBevandaManagerProxy ConsegnaBevandaManager { get; } = new();
     public ConsegnaPortataManagerProxy ConsegnaPortataManager { get; } = new();
+    public ContoManagerProxy ContoManager { get; } = new();
+    public CopertoManagerProxy CopertoManager { get; } = new();
     public DeviceManagerProxy DeviceManager { get; } = new();
     public ImpostazioneManagerProxy ImpostazioneManager { get; } = new();
     public IngredienteManagerProxy IngredienteManager { get; } = new();
