@@ -1,5 +1,4 @@
 using DataAccessLayerProxy.Managers.Base;
-using DataAccessLayerProxy.Utility;
 using Presentation.Utilities;
 using System;
 using System.ComponentModel;

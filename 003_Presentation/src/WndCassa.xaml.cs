@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using DataAccessLayerProxy.Utility;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Presentation

@@ -1,7 +1,6 @@
 using DataAccessLayerProxy.Managers.Base;
 using DataAccessLayerProxy.Objects;
 using DataAccessLayerProxy.Objects.Base;
-using DataAccessLayerProxy.Objects.StampaComande;
 using Presentation.Magazzino;
 using Presentation.Resources;
 using Presentation.Tablet;

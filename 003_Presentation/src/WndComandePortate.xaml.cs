@@ -614,7 +614,7 @@ namespace Presentation
             {
                 portata.DataUltimaModifica = DateTime.Now;
                 DataAccess.GetInstance(Strings.Lingua).PortataManager.Modify(portata);
-                _ = PortataManager.Update(portata.GetLocal());
+                PortataManager.Update(portata.GetLocal());
             }
             catch (Exception exc)
             {
@@ -644,7 +644,7 @@ namespace Presentation
             {
                 ingrediente.DataUltimaModifica = DateTime.Now;
                 DataAccess.GetInstance(Strings.Lingua).IngredienteManager.Modify(ingrediente);
-                _ = IngredienteManager.Update(ingrediente.GetLocal());
+                IngredienteManager.Update(ingrediente.GetLocal());
             }
             catch (Exception exc)
             {

@@ -101,30 +101,30 @@ namespace Presentation
                     // missing setting throws here and the rest of the window stays unfilled.
                     // bool.Parse accepts "True" or "False" in any letter case, and any other
                     // stored text throws.
-                    Impostazione? impostazioneAbilitaSuoniComandePortate = impostazioni.Find(o => o.Nome == Resources.Settings.AbilitaSuoniComandePortate);
+                    Impostazione? impostazioneAbilitaSuoniComandePortate = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.AbilitaSuoniComandePortate);
                     chkAbilitaSuoniComandePortate.IsChecked = bool.Parse(impostazioneAbilitaSuoniComandePortate!.Valore!);
-                    Impostazione? impostazioneAbilitaSuoniComandeBevande = impostazioni.Find(o => o.Nome == Resources.Settings.AbilitaSuoniComandeBevande);
+                    Impostazione? impostazioneAbilitaSuoniComandeBevande = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.AbilitaSuoniComandeBevande);
                     chkAbilitaSuoniComandeBevande.IsChecked = bool.Parse(impostazioneAbilitaSuoniComandeBevande!.Valore!);
-                    Impostazione? impostazioneStampaComandePortate = impostazioni.Find(o => o.Nome == Resources.Settings.StampaComandePortate);
+                    Impostazione? impostazioneStampaComandePortate = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.StampaComandePortate);
                     chkStampaComandePortate.IsChecked = bool.Parse(impostazioneStampaComandePortate!.Valore!);
-                    Impostazione? impostazioneStampaComandeBevande = impostazioni.Find(o => o.Nome == Resources.Settings.StampaComandeBevande);
+                    Impostazione? impostazioneStampaComandeBevande = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.StampaComandeBevande);
                     chkStampaComandeBevande.IsChecked = bool.Parse(impostazioneStampaComandeBevande!.Valore!);
-                    Impostazione? impostazioneStampaBevandeSuCucina = impostazioni.Find(o => o.Nome == Resources.Settings.StampaBevandeSuCucina);
+                    Impostazione? impostazioneStampaBevandeSuCucina = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.StampaBevandeSuCucina);
                     chkStampaBevandeSuCucina.IsChecked = bool.Parse(impostazioneStampaBevandeSuCucina!.Valore!);
-                    Impostazione? impostazioneStampaPortateSuBevande = impostazioni.Find(o => o.Nome == Resources.Settings.StampaPortateSuBevande);
+                    Impostazione? impostazioneStampaPortateSuBevande = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.StampaPortateSuBevande);
                     chkStampaPortateSuBevande.IsChecked = bool.Parse(impostazioneStampaPortateSuBevande!.Valore!);
                     // While either redirect option is on, the two plain print options are locked.
                     // This mirrors the state the click handlers leave the checkboxes in, so the
                     // window opens in the same state the user last saved.
                     chkStampaComandePortate.IsEnabled = !bool.Parse(impostazioneStampaBevandeSuCucina.Valore!) && !bool.Parse(impostazioneStampaPortateSuBevande.Valore!);
                     chkStampaComandeBevande.IsEnabled = !bool.Parse(impostazioneStampaBevandeSuCucina.Valore!) && !bool.Parse(impostazioneStampaPortateSuBevande.Valore!);
-                    Impostazione? impostazioneDimensioniCaratteriStampa = impostazioni.Find(o => o.Nome == Resources.Settings.DimensioniCaratteriStampa);
+                    Impostazione? impostazioneDimensioniCaratteriStampa = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.DimensioniCaratteriStampa);
                     txtDimnesioneCaratteriStampa.Text = impostazioneDimensioniCaratteriStampa!.Valore;
-                    Impostazione? impostazioneNomeAttivita = impostazioni.Find(o => o.Nome == Resources.Settings.NomeAttivita);
+                    Impostazione? impostazioneNomeAttivita = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.NomeAttivita);
                     txtNomeAttivita.Text = impostazioneNomeAttivita!.Valore;
-                    Impostazione? impostazioneIndirizzoAttivita = impostazioni.Find(o => o.Nome == Resources.Settings.IndirizzoAttivita);
+                    Impostazione? impostazioneIndirizzoAttivita = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.IndirizzoAttivita);
                     txtIndirizzoAttivita.Text = impostazioneIndirizzoAttivita!.Valore;
-                    Impostazione? impostazioneTelefonoAttivita = impostazioni.Find(o => o.Nome == Resources.Settings.TelefonoAttivita);
+                    Impostazione? impostazioneTelefonoAttivita = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.TelefonoAttivita);
                     txtTelefonoAttivita.Text = impostazioneTelefonoAttivita!.Valore;
                     // The waiter name and the three printers are kept in per-machine local
                     // settings, not in the shared database, so each till can have its own.
@@ -151,11 +151,11 @@ namespace Presentation
                         else
                             cmbStampanteCassa.SelectedValue = Prints.GetDefaultPrinter();
                     }
-                    Impostazione? impostazioneAlertEmailMagazzino = impostazioni.Find(o => o.Nome == Resources.Settings.AlertEmailMagazzino);
+                    Impostazione? impostazioneAlertEmailMagazzino = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.AlertEmailMagazzino);
                     chkAlertEmailMagazzino.IsChecked = bool.Parse(impostazioneAlertEmailMagazzino!.Valore!); 
-                    Impostazione? impostazioneEmailAlertMagazzino = impostazioni.Find(o => o.Nome == Resources.Settings.EmailAlertMagazzino);
+                    Impostazione? impostazioneEmailAlertMagazzino = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.EmailAlertMagazzino);
                     txtEmailAlertMagazzino.Text = impostazioneEmailAlertMagazzino!.Valore;
-                    Impostazione? impostazioneCopertoServizio = impostazioni.Find(o => o.Nome == Resources.Settings.CopertoServizio);
+                    Impostazione? impostazioneCopertoServizio = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.CopertoServizio);
                     // Cover charge and service are stored together in one setting value and split
                     // by this type.
                     CopertoServizioSetting copertoServizioSetting = new CopertoServizioSetting(impostazioneCopertoServizio!.Valore!);
@@ -172,15 +172,15 @@ namespace Presentation
                     // +/- buttons remove exactly " %" before parsing, so the format must stay the
                     // same in all three places. For example, 10 is shown as "10 %".
                     txtPercentualeServizio.Content = copertoServizioSetting.PercentualeServizio.ToString() + " %";
-                    Impostazione? impostazioneVisualizzaNomeTavoli = impostazioni.Find(o => o.Nome == Resources.Settings.VisualizzaNomiTavoli);
+                    Impostazione? impostazioneVisualizzaNomeTavoli = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.VisualizzaNomiTavoli);
                     chkVisualizzaNomeTavoli.IsChecked = bool.Parse(impostazioneVisualizzaNomeTavoli!.Valore!);
-                    Impostazione? impostazioneTastieraSuSchermo = impostazioni.Find(o => o.Nome == Resources.Settings.TastieraSuSchermo);
+                    Impostazione? impostazioneTastieraSuSchermo = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.TastieraSuSchermo);
                     chkTastieraSuSchermo.IsChecked = bool.Parse(impostazioneTastieraSuSchermo!.Valore!);
-                    Impostazione? impostazioneScalaCostoIngrediente = impostazioni.Find(o => o.Nome == Resources.Settings.ScalaCostoIngrediente);
+                    Impostazione? impostazioneScalaCostoIngrediente = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.ScalaCostoIngrediente);
                     chkScalaCostoIngrediente.IsChecked = bool.Parse(impostazioneScalaCostoIngrediente!.Valore!);
                     // Delivery active flag, booking hours, days and ticket limits are all packed
                     // into one setting value.
-                    ServizioConsegneSetting servizioConsegneSetting = new(impostazioni.Find(o => o.Nome == Resources.Settings.ServizioConsegne)!.Valore!);
+                    ServizioConsegneSetting servizioConsegneSetting = new(impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.ServizioConsegne)!.Valore!);
                     chkAbilitaServizioConsegne.IsChecked = servizioConsegneSetting.Attivo;
                     txtOraInizioPrenotazioni.Content = servizioConsegneSetting.OraInizioPrenotazioni;
                     txtOraFinePrenotazioni.Content = servizioConsegneSetting.OraFinePrenotazioni;
@@ -218,7 +218,7 @@ namespace Presentation
             {
                 // Every edited setting is collected here and sent in one Modify call at the end.
                 List<Impostazione> entitaModificare = [];
-                Impostazione? impostazioneAbilitaSuoniComandePortate = impostazioni!.Find(o => o.Nome == Resources.Settings.AbilitaSuoniComandePortate);
+                Impostazione? impostazioneAbilitaSuoniComandePortate = impostazioni!.Find(o => o.Nome == Presentation.Resources.Settings.AbilitaSuoniComandePortate);
                 // The checkboxes are two-state, so IsChecked holds a value, and the stored text is
                 // "True" or "False", which is what the loader parses.
                 impostazioneAbilitaSuoniComandePortate!.Valore = chkAbilitaSuoniComandePortate.IsChecked!.Value.ToString();
@@ -227,29 +227,29 @@ namespace Presentation
                 impostazioneAbilitaSuoniComandePortate.DataUltimaModifica = DateTime.Now;
                 impostazioneAbilitaSuoniComandePortate.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneAbilitaSuoniComandePortate);
-                Impostazione? impostazioneAbilitaSuoniComandeBevande = impostazioni.Find(o => o.Nome == Resources.Settings.AbilitaSuoniComandeBevande);
+                Impostazione? impostazioneAbilitaSuoniComandeBevande = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.AbilitaSuoniComandeBevande);
                 impostazioneAbilitaSuoniComandeBevande!.Valore = chkAbilitaSuoniComandeBevande.IsChecked!.Value.ToString();
                 impostazioneAbilitaSuoniComandeBevande.DataUltimaModifica = DateTime.Now;
                 impostazioneAbilitaSuoniComandeBevande.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneAbilitaSuoniComandeBevande);
-                Impostazione? impostazioneStampaComandePortate = impostazioni.Find(o => o.Nome == Resources.Settings.StampaComandePortate);
+                Impostazione? impostazioneStampaComandePortate = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.StampaComandePortate);
                 // IsChecked.ToString() on the nullable bool gives the same "True"/"False" text as
                 // the other checkboxes whenever a value is set.
                 impostazioneStampaComandePortate!.Valore = chkStampaComandePortate.IsChecked.ToString();
                 impostazioneStampaComandePortate.DataUltimaModifica = DateTime.Now;
                 impostazioneStampaComandePortate.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneStampaComandePortate);
-                Impostazione? impostazioneStampaComandeBevande = impostazioni.Find(o => o.Nome == Resources.Settings.StampaComandeBevande);
+                Impostazione? impostazioneStampaComandeBevande = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.StampaComandeBevande);
                 impostazioneStampaComandeBevande!.Valore = chkStampaComandeBevande.IsChecked.ToString();
                 impostazioneStampaComandeBevande.DataUltimaModifica = DateTime.Now;
                 impostazioneStampaComandeBevande.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneStampaComandeBevande);
-                Impostazione? impostazioneStampaBevandeSuCucina = impostazioni.Find(o => o.Nome == Resources.Settings.StampaBevandeSuCucina);
+                Impostazione? impostazioneStampaBevandeSuCucina = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.StampaBevandeSuCucina);
                 impostazioneStampaBevandeSuCucina!.Valore = chkStampaBevandeSuCucina.IsChecked.ToString();
                 impostazioneStampaBevandeSuCucina.DataUltimaModifica = DateTime.Now;
                 impostazioneStampaBevandeSuCucina.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneStampaBevandeSuCucina);
-                Impostazione? impostazioneStampaPortateSuBevande = impostazioni.Find(o => o.Nome == Resources.Settings.StampaPortateSuBevande);
+                Impostazione? impostazioneStampaPortateSuBevande = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.StampaPortateSuBevande);
                 impostazioneStampaPortateSuBevande!.Valore = chkStampaPortateSuBevande.IsChecked.ToString();
                 impostazioneStampaPortateSuBevande.DataUltimaModifica = DateTime.Now;
                 impostazioneStampaPortateSuBevande.IdUtente = IdUtente;
@@ -268,42 +268,42 @@ namespace Presentation
                 // Local settings are saved before the database write. If Modify later throws,
                 // these local values stay saved anyway.
                 LocalSettings.Default.Save();
-                Impostazione? impostazioneDimensioniCaratteriStampa = impostazioni.Find(o => o.Nome == Resources.Settings.DimensioniCaratteriStampa);
+                Impostazione? impostazioneDimensioniCaratteriStampa = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.DimensioniCaratteriStampa);
                 impostazioneDimensioniCaratteriStampa!.Valore = txtDimnesioneCaratteriStampa.Text;
                 impostazioneDimensioniCaratteriStampa.DataUltimaModifica = DateTime.Now;
                 impostazioneDimensioniCaratteriStampa.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneDimensioniCaratteriStampa);
-                Impostazione? impostazioneNomeAttivita = impostazioni.Find(o => o.Nome == Resources.Settings.NomeAttivita);
+                Impostazione? impostazioneNomeAttivita = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.NomeAttivita);
                 impostazioneNomeAttivita!.Valore = txtNomeAttivita.Text;
                 impostazioneNomeAttivita.DataUltimaModifica = DateTime.Now;
                 impostazioneNomeAttivita.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneNomeAttivita);
-                Impostazione? impostazioneIndirizzoAttivita = impostazioni.Find(o => o.Nome == Resources.Settings.IndirizzoAttivita);
+                Impostazione? impostazioneIndirizzoAttivita = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.IndirizzoAttivita);
                 impostazioneIndirizzoAttivita!.Valore = txtIndirizzoAttivita.Text;
                 impostazioneIndirizzoAttivita.DataUltimaModifica = DateTime.Now;
                 impostazioneIndirizzoAttivita.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneIndirizzoAttivita);
-                Impostazione? impostazioneTelefonoAttivita = impostazioni.Find(o => o.Nome == Resources.Settings.TelefonoAttivita);
+                Impostazione? impostazioneTelefonoAttivita = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.TelefonoAttivita);
                 impostazioneTelefonoAttivita!.Valore = txtTelefonoAttivita.Text;
                 impostazioneTelefonoAttivita.DataUltimaModifica = DateTime.Now;
                 impostazioneTelefonoAttivita.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneTelefonoAttivita);
-                Impostazione? impostazioneTastieraSuSchermo = impostazioni.Find(o => o.Nome == Resources.Settings.TastieraSuSchermo);
+                Impostazione? impostazioneTastieraSuSchermo = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.TastieraSuSchermo);
                 impostazioneTastieraSuSchermo!.Valore = chkTastieraSuSchermo.IsChecked!.Value.ToString();
                 impostazioneTastieraSuSchermo.DataUltimaModifica = DateTime.Now;
                 impostazioneTastieraSuSchermo.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneTastieraSuSchermo);
-                Impostazione? impostazioneVisualizzaNomeTavoli = impostazioni.Find(o => o.Nome == Resources.Settings.VisualizzaNomiTavoli);
+                Impostazione? impostazioneVisualizzaNomeTavoli = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.VisualizzaNomiTavoli);
                 impostazioneVisualizzaNomeTavoli!.Valore = chkVisualizzaNomeTavoli.IsChecked!.Value.ToString();
                 impostazioneVisualizzaNomeTavoli.DataUltimaModifica = DateTime.Now;
                 impostazioneVisualizzaNomeTavoli.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneVisualizzaNomeTavoli);
-                Impostazione? impostazioneScalaCostoIngrediente = impostazioni.Find(o => o.Nome == Resources.Settings.ScalaCostoIngrediente);
+                Impostazione? impostazioneScalaCostoIngrediente = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.ScalaCostoIngrediente);
                 impostazioneScalaCostoIngrediente!.Valore = chkScalaCostoIngrediente.IsChecked!.Value.ToString();
                 impostazioneScalaCostoIngrediente.DataUltimaModifica = DateTime.Now;
                 impostazioneScalaCostoIngrediente.IdUtente = IdUtente;
                 entitaModificare.Add(impostazioneScalaCostoIngrediente);
-                Impostazione? impostazioneAlertEmailMagazzino = impostazioni.Find(o => o.Nome == Resources.Settings.AlertEmailMagazzino);
+                Impostazione? impostazioneAlertEmailMagazzino = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.AlertEmailMagazzino);
                 impostazioneAlertEmailMagazzino!.Valore = chkAlertEmailMagazzino.IsChecked!.Value.ToString();
                 impostazioneAlertEmailMagazzino.DataUltimaModifica = DateTime.Now;
                 impostazioneAlertEmailMagazzino.IdUtente = IdUtente;
@@ -312,7 +312,7 @@ namespace Presentation
                 // previously stored addresses are left unchanged.
                 if (chkAlertEmailMagazzino.IsChecked.Value)
                 {
-                    Impostazione? impostazioneEmailAlertMagazzino = impostazioni.Find(o => o.Nome == Resources.Settings.EmailAlertMagazzino);
+                    Impostazione? impostazioneEmailAlertMagazzino = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.EmailAlertMagazzino);
                     impostazioneEmailAlertMagazzino!.Valore = txtEmailAlertMagazzino.Text;
                     impostazioneEmailAlertMagazzino.DataUltimaModifica = DateTime.Now;
                     impostazioneEmailAlertMagazzino.IdUtente = IdUtente;
@@ -335,7 +335,7 @@ namespace Presentation
                     Sabato = chkSabato.IsChecked!.Value,
                     Domenica = chkDomenica.IsChecked!.Value
                 };
-                Impostazione impostazioneServizioConsegne = impostazioni.Find(o => o.Nome == Resources.Settings.ServizioConsegne)!;
+                Impostazione impostazioneServizioConsegne = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.ServizioConsegne)!;
                 impostazioneServizioConsegne.Valore = servizioConsegneSetting.ToString();
                 impostazioneServizioConsegne.DataUltimaModifica = DateTime.Now;
                 impostazioneServizioConsegne.IdUtente = IdUtente;
@@ -347,7 +347,7 @@ namespace Presentation
                     CostoCoperto = decimal.Parse(txtCostoCoperto.Text.Replace(".",",")),
                     PercentualeServizio = int.Parse(txtPercentualeServizio.Content.ToString()!.Replace(" %", string.Empty))
                 };
-                Impostazione impostazioneCopertoServizio = impostazioni.Find(o => o.Nome == Resources.Settings.CopertoServizio)!;
+                Impostazione impostazioneCopertoServizio = impostazioni.Find(o => o.Nome == Presentation.Resources.Settings.CopertoServizio)!;
                 impostazioneCopertoServizio.Valore = copertoServizioSetting.ToString();
                 impostazioneCopertoServizio.DataUltimaModifica = DateTime.Now;
                 impostazioneCopertoServizio.IdUtente = IdUtente;
@@ -355,11 +355,11 @@ namespace Presentation
                 // All collected settings go to the database in one call, and the window closes
                 // only after it returns.
                 DataAccess.GetInstance(Strings.Lingua).ImpostazioneManager.Modify(entitaModificare);
-                MessageBox.Show(Resources.Strings.ImpostazioniSalvateConSuccesso, Resources.Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Information);
+                MessageBox.Show(Presentation.Resources.Strings.ImpostazioniSalvateConSuccesso, Presentation.Resources.Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Information);
                 ControlsUtility.ChiudiFinestra(this, false);
             }
             else
-                MessageBox.Show(errorMessage, Resources.Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show(errorMessage, Presentation.Resources.Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
         }
 
         /// <summary>

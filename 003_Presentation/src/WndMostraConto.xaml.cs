@@ -1,5 +1,4 @@
 using DataAccessLayerProxy.Managers.Base;
-using DataAccessLayerProxy.Managers.Proxy;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -98,11 +97,11 @@ namespace Presentation
         private readonly string StampanteCassa;
 
         /// <summary>
-        /// This is static so that the nested CostoConverter, which has no window instance, can read
+        /// This is static so that CostoConverter, which has no window instance, can read
         /// it. Every constructed window overwrites it, so the most recently opened window decides
         /// how dish costs are computed.
         /// </summary>
-        private static bool ScalaCostoIngredienti;
+        internal static bool ScalaCostoIngredienti;
 
         public WndMostraConto(UserControls.UCContiAperti uCContiAperti, int DimensioneCaratteri, DataAccessLayerProxy.Objects.Conto Conto, bool CopertoAttivo, decimal CostoCoperto,  bool ServizioAttivo, int PercentualeServizio, bool VisualizzaNomiTavoli, string NomeAttivita, string IndirizzoAttivita, string TelefonoAttivita, string StampanteCassa, bool ScalaCostoIngredienti) 
             : this(uCContiAperti, DimensioneCaratteri, Conto, NomeAttivita, IndirizzoAttivita, TelefonoAttivita, StampanteCassa, ScalaCostoIngredienti)
@@ -134,24 +133,6 @@ namespace Presentation
             grbSconto.Header = Presentation.Resources.Strings.Sconto;
             lblCopertiDaPagare.Content = Presentation.Resources.Strings.WndMostraContoLblCoperti;
             #endregion
-        }
-
-        /// <summary>
-        /// The dishes grid binds its cost column to the whole ConsegnaPortata row. The converter is
-        /// needed because the cost comes from a method call, not a property. It is display only, so
-        /// ConvertBack throws.
-        /// </summary>
-        public class CostoConverter : IValueConverter
-        {
-            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-            {
-                return ((DataAccessLayerProxy.Objects.ConsegnaPortata)value).GetCosto(ScalaCostoIngredienti);
-            }
-
-            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-            {
-                throw new NotSupportedException();
-            }
         }
 
         /// <summary>
@@ -526,6 +507,24 @@ namespace Presentation
             decimal tmp = (Totale - Pagato) - Sconto.GetValueOrDefault() - Selezione;
             _Residuo = tmp > 0 ? tmp : 0;
             lblRimasto.Content = Presentation.Resources.Strings.WndMostraContoResiduo + " " + _Residuo.ToString() + Presentation.Resources.Strings.Valuta;
+        }
+    }
+
+    /// <summary>
+    /// The dishes grid binds its cost column to the whole ConsegnaPortata row. The converter is
+    /// needed because the cost comes from a method call, not a property. It is display only, so
+    /// ConvertBack throws.
+    /// </summary>
+    public class CostoConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return ((DataAccessLayerProxy.Objects.ConsegnaPortata)value).GetCosto(WndMostraConto.ScalaCostoIngredienti);
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -1,5 +1,4 @@
 using DataAccessLayerProxy.Objects;
-using DataAccessLayerProxy.Utilities;
 using Presentation.Resources;
 using Presentation.Utilities;
 using System;

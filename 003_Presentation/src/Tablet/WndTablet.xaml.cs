@@ -305,7 +305,7 @@ namespace Presentation.Tablet
             Asporto = false;
             if (MostraTastieraSuSchermo)
             {
-                _ = NativeMethods.CloseKeyboard(tastieraSuSchermo);
+                NativeMethods.CloseKeyboard(tastieraSuSchermo);
             }
             // The table button passes its table number as the sender, so the cast gives the number
             // and not the control.
@@ -1032,7 +1032,7 @@ namespace Presentation.Tablet
         private void Esci()
         {
             tmrUpdateTavoli.Dispose();
-            _ = ControlsUtility.ChiudiFinestra(this, true);
+            ControlsUtility.ChiudiFinestra(this, true);
         }
         #endregion
 

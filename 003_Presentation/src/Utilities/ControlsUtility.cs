@@ -51,7 +51,7 @@ namespace Presentation.Utilities
 		/// <summary>
 		/// Adds a single label. Pass an empty text with a font size to get a blank spacer line.
 		/// </summary>
-		public static void AddLabelToStackPanel(StackPanel parent, String text, int fontSize, Boolean isBold, Boolean centered)
+		public static void AddLabelToStackPanel(this StackPanel parent, String text, int fontSize, Boolean isBold, Boolean centered)
 		{
 			Label lbl1 = new Label() { Padding = new Thickness(0), Margin = new Thickness(2), FontSize = fontSize };
 			if (isBold) { lbl1.FontWeight = FontWeights.Bold; }
@@ -72,7 +72,7 @@ namespace Presentation.Utilities
 		/// row's total to totale. totale is never reset here, so callers must start it at the value
 		/// they want to add to.
 		/// </summary>
-		public static void MostraComanda(StackPanel stpRiepilogo, String Cameriere, List<ConsegnaPortata> ConsegnePortate, List<ConsegnaBevanda> ConsegneBevande, ref Decimal totale, Boolean ScalaCostoIngredienti)
+		public static void MostraComanda(this StackPanel stpRiepilogo, String Cameriere, List<ConsegnaPortata> ConsegnePortate, List<ConsegnaBevanda> ConsegneBevande, ref Decimal totale, Boolean ScalaCostoIngredienti)
 		{
 			// The waiter row is skipped when no name is given.
 			if (!String.IsNullOrWhiteSpace(Cameriere))
@@ -94,7 +94,7 @@ namespace Presentation.Utilities
 				// headers.
 				if (!ConsegnePortate.Where(o => o.Uscita != 1).Any())
 				{
-					List<Presentation.PrintableItem> ListaStampaPortate = new List<PrintableItem>();
+					List<PrintableItem> ListaStampaPortate = new List<PrintableItem>();
 					foreach (ConsegnaPortata cnsPort in ConsegnePortate)
 					{
 						// Both branches here group the same way, by dish Id plus description with
@@ -135,7 +135,7 @@ namespace Presentation.Utilities
 							if (i > 1) { ControlsUtility.AddLabelToStackPanel(stpRiepilogo, "", 14, true, false); }
 							ControlsUtility.AddHorizontalBarToStackPanel(stpRiepilogo);
 							ControlsUtility.AddLabelToStackPanel(stpRiepilogo, "-> " + Resources.Strings.Uscita + " " + i, 20, true, false);
-							List<Presentation.PrintableItem> ListaStampaPortate = new List<PrintableItem>();
+							List<PrintableItem> ListaStampaPortate = new List<PrintableItem>();
 							foreach (ConsegnaPortata cnsPort in ConsegnePortateTmp)
 							{
 								if (cnsPort.IsSemplice())
@@ -173,7 +173,7 @@ namespace Presentation.Utilities
 				ControlsUtility.AddHorizontalBarToStackPanel(stpRiepilogo);
 				ControlsUtility.AddLabelToStackPanel(stpRiepilogo, "", 14, true, false);
 				ControlsUtility.AddLabelToStackPanel(stpRiepilogo, Resources.Strings.WndTablet_GeneraOrdinazione_Bevande, 24, true, false);
-				List<Presentation.PrintableItem> ListaStampaBevande = new List<PrintableItem>();
+				List<PrintableItem> ListaStampaBevande = new List<PrintableItem>();
 				foreach (ConsegnaBevanda cnsPort in ConsegneBevande)
 				{
 					// Drinks without notes merge by Id alone. Drinks with notes merge only with
@@ -228,7 +228,7 @@ namespace Presentation.Utilities
 		/// Plays the window's "FadeOut" storyboard and sets the dialog result only once the fade
 		/// has finished. The window must define that resource.
 		/// </summary>
-		public static void ChiudiFinestra(Window window, bool result)
+		public static void ChiudiFinestra(this Window window, bool result)
 		{
 			var storyboard = window.FindResource("FadeOut") as Storyboard;
 			storyboard.Completed += new EventHandler((sender1, e1) =>
