@@ -24,7 +24,7 @@ namespace Presentation.Tablet
             {
                 righe = DataAccess.GetInstance(Strings.Lingua).IngredienteManager.GetAllLocal(string.Empty)
                     .Where(o => o.Attivo)
-                    .Select(o => new IngredienteDTO { Ingrediente = o, Selezionato = Ingredienti.Any(i => i.Id == o.Id) })
+                    .Select(o => new IngredienteDTO { Ingrediente = o, Selezionato = Ingredienti?.Any(i => i.Id == o.Id) == true })
                     .ToList();
                 dtgIngredienti.ItemsSource = righe;
             };
