@@ -142,6 +142,7 @@ namespace Presentation
                     wndMessageBox.MostraMessaggio();
                     wndMessageBox.ShowDialog();
                     Application.Current.Shutdown();
+                    return;
                 }
                 else if (GiorniAllaScadenza < 7)
                 {
@@ -171,6 +172,7 @@ namespace Presentation
                     LocalSettings.Default.IdUtente = Guid.Empty;
                     LocalSettings.Default.Save();
                     Application.Current.Shutdown();
+                    return;
                 }
                 // The timer starts only after the licence and device checks have run.
                 InizializzaTimers();

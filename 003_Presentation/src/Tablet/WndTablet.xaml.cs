@@ -187,14 +187,15 @@ namespace Presentation.Tablet
         /// </summary>
         private void UpdateGui(object stateInfo)
         {
-            // Dobbiamo aggiornare la gui solo se è quella principale a essere visualizzata
-            if (grdTavoli.Visibility == Visibility.Visible)
-            {
-                // L'aggiornamento della gui deve essere inviato all'applicazione WPF
-                Dispatcher.BeginInvoke(
-                    System.Windows.Threading.DispatcherPriority.Normal,
-                    new Action(() => PopolaTavoli()));
-            }
+            // L'aggiornamento della gui deve essere inviato all'applicazione WPF
+            Dispatcher.BeginInvoke(
+                System.Windows.Threading.DispatcherPriority.Normal,
+                new Action(() =>
+                {
+                    // Dobbiamo aggiornare la gui solo se è quella principale a essere visualizzata
+                    if (grdTavoli.Visibility == Visibility.Visible)
+                        PopolaTavoli();
+                }));
         }
 
         private void btnTavoliPortate_Click(object sender, RoutedEventArgs e)
