@@ -29,10 +29,10 @@ public static class Utenti
         ["NomeAttivita"] = "",
         ["ScalaCostoIngrediente"] = "False",
         ["ServizioConsegne"] = string.Join(";", false, "19:00", "22:00", true, true, true, true, true, true, true, 10, 1),
-        ["StampaBevandeSuCucina"] = "True",
+        ["StampaBevandeSuCucina"] = "False",
         ["StampaComandeBevande"] = "True",
         ["StampaComandePortate"] = "True",
-        ["StampaPortateSuBevande"] = "True",
+        ["StampaPortateSuBevande"] = "False",
         ["TastieraSuSchermo"] = "True",
         ["TelefonoAttivita"] = "",
         ["VisualizzaNomiTavoli"] = "True"
