@@ -232,6 +232,9 @@ namespace Presentation
                         SyncPortate(syncAll.Portate);
                         SyncTipiBevanda(syncAll.TipiBevanda);
                         SyncBevande(syncAll.Bevande);
+                        // A type is removed only once the dishes and drinks that point to it are synced.
+                        if (syncAll.TipiPortata != null) TipoPortataManager.Remove(GetObjectsToDelete(TipoPortataManager.GetUpdatable(), syncAll.TipiPortata));
+                        if (syncAll.TipiBevanda != null) TipoBevandaManager.Remove(GetObjectsToDelete(TipoBevandaManager.GetUpdatable(), syncAll.TipiBevanda));
                         SyncIngredienti(syncAll.Ingredienti);
                         SyncTavoli(syncAll.Tavoli);
                         numeroTentativo = 0;
@@ -266,7 +269,7 @@ namespace Presentation
             var localOrders = TipoPortataManager.GetUpdatable();
 
             // A null remote list changes nothing locally, not even removals. An empty list removes
-            // every local object through GetObjectsToDelete.
+            // every local object through GetObjectsToDelete, which Sync runs after the dishes.
             if (remoteOrders != null)
             {
                 GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
@@ -293,8 +296,6 @@ namespace Presentation
                         TipoPortataManager.Update(objectDataElementsToUpdate);
                     }
                 }
-
-                TipoPortataManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
         #endregion
@@ -329,8 +330,6 @@ namespace Presentation
                         TipoBevandaManager.Update(objectDataElementsToUpdate);
                     }
                 }
-
-                TipoBevandaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
             }
         }
         #endregion
