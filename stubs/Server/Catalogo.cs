@@ -17,7 +17,7 @@ public static class Catalogo
 {
     public static void Mappa(WebApplication app, Archivio archivio)
     {
-        MappaElenco(app, "tavolo", archivio.Tavoli, o => o.IdUtente, o => o);
+        MappaElenco(app, "tavolo", archivio.Tavoli, o => o.IdUtente, o => o, id => archivio.Conti.Any(o => o.IdTavolo == id && o.DataSaldato == null));
         MappaElenco(app, "tipoportata", archivio.TipiPortata, o => o.IdUtente, o => o);
         MappaElenco(app, "portata", archivio.Portate, o => o.IdUtente, archivio.ConTipo);
         MappaElenco(app, "tipobevanda", archivio.TipiBevanda, o => o.IdUtente, o => o);
@@ -73,10 +73,10 @@ public static class Catalogo
     }
 
     /// <summary>
-    /// PUT adds, POST modifies, DELETE removes, GET lists a user's items (inactive ones included)
-    /// and POST filtered gets them by Id.
+    /// PUT adds, POST modifies, DELETE removes (Conflict when the item is in use), GET lists a
+    /// user's items (inactive ones included) and POST filtered gets them by Id.
     /// </summary>
-    private static void MappaElenco<T>(WebApplication app, string nome, List<T> elenco, Func<T, Guid> utente, Func<T, T> completa) where T : Entity
+    private static void MappaElenco<T>(WebApplication app, string nome, List<T> elenco, Func<T, Guid> utente, Func<T, T> completa, Func<Guid, bool> inUso = null) where T : Entity
     {
         async Task<IResult> salva(HttpRequest request)
         {
@@ -87,6 +87,8 @@ public static class Catalogo
         app.MapPost(nome + "/", salva);
         app.MapDelete(nome + "/{id:guid}", (Guid id) =>
         {
+            if (inUso?.Invoke(id) == true)
+                return Results.Conflict();
             elenco.RemoveAll(o => o.Id == id);
             return Results.Ok();
         });

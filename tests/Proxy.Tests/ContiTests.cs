@@ -170,6 +170,19 @@ public class ContiTests
     }
 
     [Fact]
+    public void TableWithAnOpenBillIsNotRemoved()
+    {
+        Conto conto = ApriTavolo(1, 1, 0);
+
+        Assert.Throws<InvalidOperationException>(() => Dati.TavoloManager.Remove(tavolo.Id));
+        Assert.Single(Dati.TavoloManager.GetAll(idUtente));
+
+        Dati.ContoManager.SaldaConto(conto.Id, 8, DateTime.Now);
+        Dati.TavoloManager.Remove(tavolo.Id);
+        Assert.Empty(Dati.TavoloManager.GetAll(idUtente));
+    }
+
+    [Fact]
     public void RestoredBillIsOpenAgain()
     {
         Conto conto = ApriTavolo(0, 1, 0);

@@ -17,9 +17,14 @@ public class TavoloManagerProxy : ManagerProxy
         _ = Client.PostAsJsonAsync(remotePath, tavolo).GetAwaiter().GetResult();
     }
 
+    /// <summary>
+    /// The server refuses a table that has unsettled bills: that answer throws InvalidOperationException.
+    /// </summary>
     public void Remove(Guid IdTavolo)
     {
-        _ = Client.DeleteAsync(remotePath + IdTavolo.ToString()).GetAwaiter().GetResult();
+        HttpResponseMessage response = Client.DeleteAsync(remotePath + IdTavolo.ToString()).GetAwaiter().GetResult();
+        if (!response.IsSuccessStatusCode)
+            throw new InvalidOperationException(response.ReasonPhrase);
     }
 
     /// <summary>
