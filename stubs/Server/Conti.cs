@@ -192,7 +192,9 @@ public static class Conti
 
     /// <summary>
     /// What is still due on the bill: the unpaid rows priced as the client prices them, less the
-    /// discount.
+    /// discount. A table's bill adds, as the tablet shows it, the service (a percentage of the
+    /// unpaid rows, rounded to cents) and the unpaid covers, takes the discount off last and
+    /// floors at zero; the CopertoServizio setting is in the form given in Utenti.
     /// </summary>
     public static decimal Dovuto(Archivio archivio, Conto conto)
     {
@@ -208,7 +210,15 @@ public static class Conti
             }
             totale += comanda.ConsegneBevanda.Where(o => !o.Pagata).Sum(riga => archivio.Bevande.Find(o => o.Id == riga.IdBevanda)?.Costo ?? 0);
         }
-        return totale - (conto.Sconto ?? 0);
+        if (conto.IdTavolo == null)
+            return totale - (conto.Sconto ?? 0);
+        string[] copertoServizio = (archivio.Impostazioni.Find(o => o.IdUtente == conto.IdUtente && o.Nome == "CopertoServizio")?.Valore
+                                    ?? Utenti.ImpostazioniIniziali["CopertoServizio"]).Split(';');
+        if (bool.Parse(copertoServizio[2]))
+            totale += Math.Round(totale * int.Parse(copertoServizio[3], CultureInfo.InvariantCulture) / 100m, 2);
+        if (bool.Parse(copertoServizio[0]))
+            totale += conto.Coperti.Count(o => !o.Pagato) * decimal.Parse(copertoServizio[1], CultureInfo.InvariantCulture);
+        return Math.Max(totale - (conto.Sconto ?? 0), 0);
     }
 
     private static List<TavoloConConto> TessereTavoli(Archivio archivio, Guid idUtente) =>

@@ -1,4 +1,5 @@
 using DataAccessLayerProxy.Objects;
+using Presentation.Objects;
 using static Proxy.Tests.StandIn;
 
 namespace Proxy.Tests;
@@ -74,6 +75,12 @@ public class ContiTests
         Assert.Equal("1", letto.Numero);
         Assert.Equal(portata.Id, Assert.Single(Assert.Single(letto.Comande).ConsegnePortata).IdPortata);
         Assert.Null(Dati.ContoManager.GetNonSaldatoByTavolo(idUtente, 2));
+
+        // With cover and service on, as the tablet adds them: 11.00 + 10% service + 2 covers at 1.50.
+        Impostazione copertoServizio = Dati.ImpostazioneManager.GetAll(idUtente).Single(o => o.Nome == "CopertoServizio");
+        copertoServizio.Valore = new CopertoServizioSetting { CopertoAttivo = true, CostoCoperto = 1.5m, ServizioAttivo = true, PercentualeServizio = 10 }.ToString();
+        Dati.ImpostazioneManager.Modify(new List<Impostazione> { copertoServizio });
+        Assert.Equal(15.1m, Tessera(1)!.Totale);
     }
 
     [Fact]
