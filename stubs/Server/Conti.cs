@@ -198,8 +198,9 @@ public static class Conti
     /// </summary>
     public static decimal Dovuto(Archivio archivio, Conto conto)
     {
-        Impostazione scala = archivio.Impostazioni.Find(o => o.IdUtente == conto.IdUtente && o.Nome == "ScalaCostoIngrediente");
-        bool scalaCostoIngredienti = bool.TryParse(scala?.Valore, out bool valore) && valore;
+        // The user's setting, or the one a new account starts with.
+        string impostazione(string nome) => archivio.Impostazioni.Find(o => o.IdUtente == conto.IdUtente && o.Nome == nome)?.Valore ?? Utenti.ImpostazioniIniziali[nome];
+        bool scalaCostoIngredienti = bool.TryParse(impostazione("ScalaCostoIngrediente"), out bool valore) && valore;
         decimal totale = 0;
         foreach (Comanda comanda in conto.Comande)
         {
@@ -212,8 +213,7 @@ public static class Conti
         }
         if (conto.IdTavolo == null)
             return totale - (conto.Sconto ?? 0);
-        string[] copertoServizio = (archivio.Impostazioni.Find(o => o.IdUtente == conto.IdUtente && o.Nome == "CopertoServizio")?.Valore
-                                    ?? Utenti.ImpostazioniIniziali["CopertoServizio"]).Split(';');
+        string[] copertoServizio = impostazione("CopertoServizio").Split(';');
         if (bool.Parse(copertoServizio[2]))
             totale += Math.Round(totale * int.Parse(copertoServizio[3], CultureInfo.InvariantCulture) / 100m, 2);
         if (bool.Parse(copertoServizio[0]))
