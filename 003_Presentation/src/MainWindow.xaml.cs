@@ -233,8 +233,10 @@ namespace Presentation
                         SyncTipiBevanda(syncAll.TipiBevanda);
                         SyncBevande(syncAll.Bevande);
                         // A type is removed only once the dishes and drinks that point to it are synced.
-                        if (syncAll.TipiPortata != null) TipoPortataManager.Remove(GetObjectsToDelete(TipoPortataManager.GetUpdatable(), syncAll.TipiPortata));
-                        if (syncAll.TipiBevanda != null) TipoBevandaManager.Remove(GetObjectsToDelete(TipoBevandaManager.GetUpdatable(), syncAll.TipiBevanda));
+                        if (syncAll.TipiPortata != null)
+                            TipoPortataManager.Remove(GetObjectsToDelete(TipoPortataManager.GetUpdatable(), syncAll.TipiPortata));
+                        if (syncAll.TipiBevanda != null)
+                            TipoBevandaManager.Remove(GetObjectsToDelete(TipoBevandaManager.GetUpdatable(), syncAll.TipiBevanda));
                         SyncIngredienti(syncAll.Ingredienti);
                         SyncTavoli(syncAll.Tavoli);
                         numeroTentativo = 0;
