@@ -1,3 +1,4 @@
+using System.Globalization;
 using DataAccessLayer;
 using DataAccessLayer.Managers;
 using DataAccessLayer.Objects;
@@ -131,6 +132,36 @@ public class LocalStoreRulesTests : LocalStoreTest
         Assert.Equal("2023-12-31 23:59:58", DateUtility.GetString(data));
         Assert.Equal(data, DateUtility.GetDate(DateUtility.GetString(data)));
         Assert.Throws<FormatException>(() => DateUtility.GetDate("2023-12-31 23:59"));
+
+        var cultura = CultureInfo.CurrentCulture;
+        var puntoOrario = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        puntoOrario.DateTimeFormat.TimeSeparator = ".";
+        CultureInfo.CurrentCulture = puntoOrario;
+        try { Assert.Equal(data, DateUtility.GetDate(DateUtility.GetString(data))); }
+        finally { CultureInfo.CurrentCulture = cultura; }
+    }
+
+    [Fact]
+    public void ListsSortByTypeThenName()
+    {
+        var secondi = new TipoPortata { Id = Guid.NewGuid().ToString(), Descrizione = "Secondi", DataUltimaModifica = Data(1) };
+        var primi = new TipoPortata { Id = Guid.NewGuid().ToString(), Descrizione = "Primi", DataUltimaModifica = Data(1) };
+        TipoPortataManager.Add(new[] { secondi, primi });
+        foreach (var (nome, tipo) in new[] { ("Zuppa", primi), ("Arrosto", secondi), ("Pasta", primi), ("Lasagna", primi) })
+            PortataManager.Add(new Portata { Id = Guid.NewGuid().ToString(), Nome = nome, Attivo = 1, IdTipoPortata = tipo.Id, DataUltimaModifica = Data(1) });
+        var vini = new TipoBevanda { Id = Guid.NewGuid().ToString(), Descrizione = "Vini", DataUltimaModifica = Data(1) };
+        TipoBevandaManager.Add(vini);
+        BevandaManager.Add(new[] { NuovaBevanda("Rosso", idTipo: vini.Id), NuovaBevanda("Bianco", idTipo: vini.Id) });
+
+        var ordine = new[] { "Lasagna", "Pasta", "Zuppa", "Arrosto" };
+        Assert.Equal(ordine, PortataManager.GetAll("").Select(o => o.Nome));
+        Assert.Equal(ordine, PortataManager.GetAll("a").Select(o => o.Nome));
+        Assert.Equal(ordine, PortataManager.GetAllAttive().Select(o => o.Nome));
+        Assert.Equal(ordine, PortataManager.GetAllAttiveByNome("a").Select(o => o.Nome));
+        Assert.Equal(new[] { "Bianco", "Rosso" }, BevandaManager.GetAll("").Select(o => o.Nome));
+        Assert.Equal(new[] { "Bianco", "Rosso" }, BevandaManager.GetAll("o").Select(o => o.Nome));
+        Assert.Equal(new[] { "Bianco", "Rosso" }, BevandaManager.GetAllAttive().Select(o => o.Nome));
+        Assert.Equal(new[] { "Bianco", "Rosso" }, BevandaManager.GetAllAttiveByNome("o").Select(o => o.Nome));
     }
 
     [Fact]

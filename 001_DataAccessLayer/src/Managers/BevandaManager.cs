@@ -143,10 +143,10 @@ namespace DataAccessLayer.Managers
             {
                 List<Bevanda> tof = new List<Bevanda>();
                 // Both sides are lowercased, which makes the name match case-insensitive. A null
-                // Nome throws. With the last OrderBy applied, the result comes back ordered by
-                // category description.
+                // Nome throws. The result comes back ordered by category description, then by
+                // name.
                 tof.AddRange(db.Bevanda.Include("TipoBevanda").Where(o => o.Nome.ToLower().Contains(Nome.ToLower()) && o.Attivo > 0)
-                                             .OrderBy(o => o.Nome.ToLower()).OrderBy(o => o.TipoBevanda.Descrizione.ToLower()));
+                                             .OrderBy(o => o.TipoBevanda.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
 
                 return tof;
             }
@@ -164,12 +164,12 @@ namespace DataAccessLayer.Managers
                 {
                     List<Bevanda> tof = new List<Bevanda>();
                     tof.AddRange(db.Bevanda.Include("TipoBevanda")
-                                         .OrderBy(o => o.Nome.ToLower()).OrderBy(o => o.TipoBevanda.Descrizione.ToLower()));
+                                         .OrderBy(o => o.TipoBevanda.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
                     return tof;
                 }
                 List<Bevanda> tof1 = new List<Bevanda>();
                 tof1.AddRange(db.Bevanda.Include("TipoBevanda").Where(o => o.Nome.ToLower().Contains(Nome.ToLower()))
-                                     .OrderBy(o => o.Nome.ToLower()).OrderBy(o => o.TipoBevanda.Descrizione.ToLower()));
+                                     .OrderBy(o => o.TipoBevanda.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
                 return tof1;
 
             }
@@ -194,7 +194,7 @@ namespace DataAccessLayer.Managers
                 // Only drinks with Attivo above zero are returned, including drinks with no
                 // category.
                 tof.AddRange(db.Bevanda.Include("TipoBevanda").Where(o => o.Attivo > 0)
-                                                .OrderBy(o => o.Nome.ToLower()).OrderBy(o => o.TipoBevanda.Descrizione.ToLower()));
+                                                .OrderBy(o => o.TipoBevanda.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
 
                 return tof;
             }

@@ -148,14 +148,14 @@ namespace DataAccessLayer.Managers
                 {
                     List<Portata> lst = new List<Portata>();
                     lst.AddRange(context.Portata.Include("TipoPortata")
-                        .OrderBy(o => o.Nome.ToLower()).OrderBy(o => o.TipoPortata.Descrizione.ToLower()));
+                        .OrderBy(o => o.TipoPortata.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
                     return lst;
                 }
                 else
                 {
                     List<Portata> lst = new List<Portata>();
                     lst.AddRange(context.Portata.Include("TipoPortata").Where(o => o.Nome.ToLower().Contains(Nome.ToLower()))
-                        .OrderBy(o => o.Nome.ToLower()).OrderBy(o => o.TipoPortata.Descrizione.ToLower()));
+                        .OrderBy(o => o.TipoPortata.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
                     return lst;
                 }
             }
@@ -184,8 +184,8 @@ namespace DataAccessLayer.Managers
             {
                 risultato = new List<Portata>();
                 risultato.AddRange(context.Portata.Include("TipoPortata").Where(o => o.Nome.ToLower().Contains(nome.ToLower()) && o.Attivo > 0)
-                    .OrderBy(o => o.Nome.ToLower())
-                    .OrderBy(o => o.TipoPortata.Descrizione.ToLower()));
+                    .OrderBy(o => o.TipoPortata.Descrizione.ToLower())
+                    .ThenBy(o => o.Nome.ToLower()));
             }
 
             return risultato;
@@ -202,8 +202,8 @@ namespace DataAccessLayer.Managers
             {
                 risultato = new List<Portata>();
                 risultato.AddRange(context.Portata.Include("TipoPortata").Where(o => o.Attivo > 0)
-                    .OrderBy(o => o.Nome.ToLower())
                     .OrderBy(o => o.TipoPortata.Descrizione.ToLower())
+                    .ThenBy(o => o.Nome.ToLower())
                     .Where(o => o.Attivo > 0));
             }
 

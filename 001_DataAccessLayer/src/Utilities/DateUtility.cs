@@ -14,7 +14,7 @@ namespace DataAccessLayer.Utilities
         public static string GetString(DateTime date)
         {
             // Output uses the same pattern GetDate parses, so the two round-trip to whole seconds.
-            return string.Format(CultureInfo.CurrentCulture, "{0:yyyy-MM-dd HH:mm:ss}", date);
+            return string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", date);
         }
     }
 }
