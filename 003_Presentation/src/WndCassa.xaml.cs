@@ -53,11 +53,12 @@ namespace Presentation
         }
 
         /// <summary>
-        /// This may be called from any thread. It marshals to the UI thread, shows the error
-        /// dialog, then shuts down the application.
+        /// This may be called from any thread. It stops the refresh timer, marshals to the UI
+        /// thread, shows the error dialog, then shuts down the application.
         /// </summary>
         private void ErroreDiConnessione()
         {
+            tmrUpdateConti.Dispose();
             this.Dispatcher.BeginInvoke((Action)(() =>
             {
                 WndMessageBox window = new WndMessageBox();
@@ -70,15 +71,15 @@ namespace Presentation
         }
 
         /// <summary>
-        /// Each failed refresh resets the connection and waits 10 s. After six failures in a row,
-        /// about a minute, the connection error is shown. Any success sets the counter back to
-        /// zero.
+        /// Each failed refresh resets the connection and waits 10 s without blocking the window.
+        /// After six failures in a row, about a minute, the connection error is shown. Any
+        /// success sets the counter back to zero.
         /// </summary>
         private void UpdateGui(object? stateInfo)
         {
             if (!this.skipUpdate)
             {
-                Dispatcher.BeginInvoke((Action)(() =>
+                Dispatcher.BeginInvoke((Action)(async () =>
                 {
                     try
                     {
@@ -104,7 +105,7 @@ namespace Presentation
                     catch
                     {
                         ManagerProxy.ResetConnection();
-                        Thread.Sleep(10000);
+                        await Task.Delay(10000);
                         numeroTentativo ++;
 
                         if (numeroTentativo >= this.numeroTentativiSincronizzazione)

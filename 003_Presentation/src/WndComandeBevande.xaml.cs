@@ -249,11 +249,11 @@ namespace Presentation
 
                     // The sound and the print fire only for pending orders that have no UCComanda
                     // on screen yet. On the first refresh every pending order therefore alerts
-                    // once.
+                    // once. An order with no drinks never gets one, so it plays no sound.
                     foreach (var comanda in comandeNonEvase)
                         if (!controlliGiaPresenti.Where(o => o.Comanda.Id == comanda.Id).Any())
                         {
-                            if (SuoniAbilitati)
+                            if (SuoniAbilitati && comanda.ConsegneBevanda.Count != 0)
                                 Sounds.PlayAlert();
                             if (StampaComandeBevande && !comanda.ComandeBevandeStampate)
                             {
@@ -558,21 +558,22 @@ namespace Presentation
         /// </summary>
         private void RefreshComande(object sender, ContoModificatoEventArgs e)
         {
-            if (e.Conto != null)
-                foreach (var comanda in e.Conto.Comande)
-                {
-                    var uc = comande.SingleOrDefault(o => o.Id == comanda.Id);
-                    if (uc != null)
+            lock (isRefreshing)
+                if (e.Conto != null)
+                    foreach (var comanda in e.Conto.Comande)
                     {
-                        comanda.Conto = e.Conto;
-                        comande.Remove(uc);
-                        comande.Add(comanda);
+                        var uc = comande.SingleOrDefault(o => o.Id == comanda.Id);
+                        if (uc != null)
+                        {
+                            comanda.Conto = e.Conto;
+                            comande.Remove(uc);
+                            comande.Add(comanda);
 
-                        var comandeOrdinate = new List<Comanda>();
-                        comandeOrdinate.AddRange(comande.OrderBy(o => o.Data));
-                        this.comande = comandeOrdinate;
+                            var comandeOrdinate = new List<Comanda>();
+                            comandeOrdinate.AddRange(comande.OrderBy(o => o.Data));
+                            this.comande = comandeOrdinate;
+                        }
                     }
-                }
             PopolaComande(e.TavoliAsporti);
         }
 

@@ -232,10 +232,8 @@ namespace Presentation
 
                 tavoliAsporti = GetComandeContoAperto(IdComande, ref comandeRicevute, ref tavoliAsporti);
 
-                // Orders the server returns that were already held are the fresh copies: the stale
-                // copies are removed below after the new ones are appended, so every Id ends up
-                // held exactly once with the latest data. If the Remove loop ran before AddRange,
-                // or matched on anything but Id, the new copy would be dropped or duplicated.
+                // Orders the server returns that were already held have left the open bills: they
+                // are appended with the new ones, then every copy with their Id is removed below.
                 List<Comanda> comandeDaEliminare = comandeRicevute.Where(o => IdComande.Any(a => a == o.Id)).ToList();
                 comande.AddRange(comandeRicevute);
                 foreach (Comanda comandaDaRimuovere in comandeDaEliminare)
@@ -278,7 +276,9 @@ namespace Presentation
                             if (!controlliGiaPresenti.Where(o => o.Comanda.Id == comanda.Id).Any())
                             {
 
-                                if (SuoniAbilitati)
+                                // An order with no dishes never gets a card, so it alerts only
+                                // through its printed ticket, not on every refresh.
+                                if (SuoniAbilitati && comanda.ConsegnePortata.Count != 0)
                                 {
                                     Utilities.Sounds.PlayAlert();
                                 }
@@ -683,17 +683,20 @@ namespace Presentation
         private void RefreshComande(object sender, UserControls.ContoModificatoEventArgs e)
         {
             //Aggiorno il conto in memoria, comande incluse
-            if (e.Conto is not null)
+            lock (isRefreshing)
             {
-                foreach (Comanda comanda in e.Conto.Comande)
+                if (e.Conto is not null)
                 {
-                    Comanda? daRimuovere = comande.Where(o => o.Id == comanda.Id).SingleOrDefault();
-                    if (daRimuovere is not null)
+                    foreach (Comanda comanda in e.Conto.Comande)
                     {
-                        comanda.Conto = e.Conto;
-                        _ = comande.Remove(daRimuovere);
-                        comande.Add(comanda);
-                        comande = [.. comande.OrderBy(o => o.Data)];
+                        Comanda? daRimuovere = comande.Where(o => o.Id == comanda.Id).SingleOrDefault();
+                        if (daRimuovere is not null)
+                        {
+                            comanda.Conto = e.Conto;
+                            _ = comande.Remove(daRimuovere);
+                            comande.Add(comanda);
+                            comande = [.. comande.OrderBy(o => o.Data)];
+                        }
                     }
                 }
             }

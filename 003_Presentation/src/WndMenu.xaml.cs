@@ -196,23 +196,30 @@ namespace Presentation
 
         private void btnModificaTavolo_Click(object sender, RoutedEventArgs e)
         {
-            WndEditTavolo wndEditTavolo = new WndEditTavolo(IdUtente);
-            wndEditTavolo.Tavolo = (DataAccessLayerProxy.Objects.Tavolo)dtgTavoli.SelectedItem;
-            wndEditTavolo.PopolaForm();
-
-            if (wndEditTavolo.ShowDialog().Value)
+            try
             {
-                // The selected row object is edited in place by the dialog. It is then saved
-                // locally, then remotely, and finally swapped in the cached list by Id.
-                DataAccessLayer.Managers.TavoloManager.Update(wndEditTavolo.Tavolo.GetLocal());
-                DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).TavoloManager.Modify(wndEditTavolo.Tavolo);
+                WndEditTavolo wndEditTavolo = new WndEditTavolo(IdUtente);
+                wndEditTavolo.Tavolo = (DataAccessLayerProxy.Objects.Tavolo)dtgTavoli.SelectedItem;
+                wndEditTavolo.PopolaForm();
 
-                // Single throws unless exactly one cached table has this Id. Removing and
-                // re-adding puts the table at the end of the list.
-                _tavoli.Remove(_tavoli.Where(o => o.Id == wndEditTavolo.Tavolo.Id).Single());
-                Tavoli.Add(wndEditTavolo.Tavolo);
+                if (wndEditTavolo.ShowDialog().Value)
+                {
+                    // The selected row object is edited in place by the dialog. It is then saved
+                    // locally, then remotely, and finally swapped in the cached list by Id.
+                    DataAccessLayer.Managers.TavoloManager.Update(wndEditTavolo.Tavolo.GetLocal());
+                    DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).TavoloManager.Modify(wndEditTavolo.Tavolo);
 
-                BindTavoli();
+                    // Single throws unless exactly one cached table has this Id. Removing and
+                    // re-adding puts the table at the end of the list.
+                    _tavoli.Remove(_tavoli.Where(o => o.Id == wndEditTavolo.Tavolo.Id).Single());
+                    Tavoli.Add(wndEditTavolo.Tavolo);
+
+                    BindTavoli();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Presentation.Resources.Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
@@ -391,24 +398,31 @@ namespace Presentation
 
         private void btnModificaTipoPortata_Click(object sender, RoutedEventArgs e)
         {
-            WndEditTipoPortata wndEditTipoPortata = new WndEditTipoPortata(IdUtente);
-            wndEditTipoPortata.TipoPortata = (DataAccessLayerProxy.Objects.TipoPortata)dtgTipiPortate.SelectedItem;
-            wndEditTipoPortata.PopolaForm();
-
-            if (wndEditTipoPortata.ShowDialog().Value)
+            try
             {
-                DataAccessLayer.Managers.TipoPortataManager.Update(wndEditTipoPortata.TipoPortata.GetLocal());
-                DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).TipoPortataManager.Modify(wndEditTipoPortata.TipoPortata);
+                WndEditTipoPortata wndEditTipoPortata = new WndEditTipoPortata(IdUtente);
+                wndEditTipoPortata.TipoPortata = (DataAccessLayerProxy.Objects.TipoPortata)dtgTipiPortate.SelectedItem;
+                wndEditTipoPortata.PopolaForm();
 
-                // The entry is replaced by Id. The new entry goes through the getter, so it is
-                // re-sorted on the next read.
-                _tipiPortata.Remove(_tipiPortata.Where(o => o.Id == wndEditTipoPortata.TipoPortata.Id).Single());
-                TipiPortata.Add(wndEditTipoPortata.TipoPortata);
+                if (wndEditTipoPortata.ShowDialog().Value)
+                {
+                    DataAccessLayer.Managers.TipoPortataManager.Update(wndEditTipoPortata.TipoPortata.GetLocal());
+                    DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).TipoPortataManager.Modify(wndEditTipoPortata.TipoPortata);
 
-                BindTipiPortate();
-                // Dishes are rebound as well, because their grid and sort order show the type
-                // description that may have just changed.
-                BindPortate();
+                    // The entry is replaced by Id. The new entry goes through the getter, so it is
+                    // re-sorted on the next read.
+                    _tipiPortata.Remove(_tipiPortata.Where(o => o.Id == wndEditTipoPortata.TipoPortata.Id).Single());
+                    TipiPortata.Add(wndEditTipoPortata.TipoPortata);
+
+                    BindTipiPortate();
+                    // Dishes are rebound as well, because their grid and sort order show the type
+                    // description that may have just changed.
+                    BindPortate();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Presentation.Resources.Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
@@ -524,19 +538,26 @@ namespace Presentation
 
         private void btnModificaPortata_Click(object sender, RoutedEventArgs e)
         {
-            WndEditPortata wndEditPortata = new WndEditPortata(IdUtente);
-            wndEditPortata.Portata = (DataAccessLayerProxy.Objects.Portata)dtgPortate.SelectedItem;
-            wndEditPortata.PopolaForm();
-
-            if (wndEditPortata.ShowDialog().Value)
+            try
             {
-                DataAccessLayer.Managers.PortataManager.Update(wndEditPortata.Portata.GetLocal());
-                DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).PortataManager.Modify(wndEditPortata.Portata);
+                WndEditPortata wndEditPortata = new WndEditPortata(IdUtente);
+                wndEditPortata.Portata = (DataAccessLayerProxy.Objects.Portata)dtgPortate.SelectedItem;
+                wndEditPortata.PopolaForm();
 
-                _portate.Remove(_portate.Where(o => o.Id == wndEditPortata.Portata.Id).Single());
-                Portate.Add(wndEditPortata.Portata);
+                if (wndEditPortata.ShowDialog().Value)
+                {
+                    DataAccessLayer.Managers.PortataManager.Update(wndEditPortata.Portata.GetLocal());
+                    DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).PortataManager.Modify(wndEditPortata.Portata);
 
-                BindPortate();
+                    _portate.Remove(_portate.Where(o => o.Id == wndEditPortata.Portata.Id).Single());
+                    Portate.Add(wndEditPortata.Portata);
+
+                    BindPortate();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Presentation.Resources.Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
@@ -690,10 +711,6 @@ namespace Presentation
             }
         }
 
-        /// <summary>
-        /// Unlike the other edit handlers, this one catches failures from the dialog and the saves
-        /// and shows them as warnings.
-        /// </summary>
         private void btnModificaTipoBevanda_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -823,19 +840,26 @@ namespace Presentation
 
         private void btnModificaBevanda_Click(object sender, RoutedEventArgs e)
         {
-            WndEditBevanda wndEditBevanda = new WndEditBevanda(IdUtente);
-            wndEditBevanda.Bevanda = (DataAccessLayerProxy.Objects.Bevanda)dtgBevande.SelectedItem;
-            wndEditBevanda.PopolaForm();
-
-            if (wndEditBevanda.ShowDialog().Value)
+            try
             {
-                DataAccessLayer.Managers.BevandaManager.Update(wndEditBevanda.Bevanda.GetLocal());
-                DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).BevandaManager.Modify(wndEditBevanda.Bevanda);
+                WndEditBevanda wndEditBevanda = new WndEditBevanda(IdUtente);
+                wndEditBevanda.Bevanda = (DataAccessLayerProxy.Objects.Bevanda)dtgBevande.SelectedItem;
+                wndEditBevanda.PopolaForm();
 
-                _bevande.Remove(_bevande.Where(o => o.Id == wndEditBevanda.Bevanda.Id).Single());
-                Bevande.Add(wndEditBevanda.Bevanda);
+                if (wndEditBevanda.ShowDialog().Value)
+                {
+                    DataAccessLayer.Managers.BevandaManager.Update(wndEditBevanda.Bevanda.GetLocal());
+                    DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).BevandaManager.Modify(wndEditBevanda.Bevanda);
 
-                BindBevande();
+                    _bevande.Remove(_bevande.Where(o => o.Id == wndEditBevanda.Bevanda.Id).Single());
+                    Bevande.Add(wndEditBevanda.Bevanda);
+
+                    BindBevande();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Presentation.Resources.Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
@@ -989,20 +1013,27 @@ namespace Presentation
 
         private void btnModificaIngrediente_Click(object sender, RoutedEventArgs e)
         {
-            WndEditIngrediente wndEditIngrediente = new WndEditIngrediente(IdUtente);
-            wndEditIngrediente.Ingrediente = (DataAccessLayerProxy.Objects.Ingrediente)dtgIngredienti.SelectedItem;
-            wndEditIngrediente.PopolaForm();
-
-            if (wndEditIngrediente.ShowDialog().Value)
+            try
             {
-                DataAccessLayer.Managers.IngredienteManager.Update(wndEditIngrediente.Ingrediente.GetLocal());
-                DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).IngredienteManager.Modify(wndEditIngrediente.Ingrediente);
+                WndEditIngrediente wndEditIngrediente = new WndEditIngrediente(IdUtente);
+                wndEditIngrediente.Ingrediente = (DataAccessLayerProxy.Objects.Ingrediente)dtgIngredienti.SelectedItem;
+                wndEditIngrediente.PopolaForm();
 
-                // Single requires exactly one cached ingredient with this Id.
-                _ingredienti.Remove(_ingredienti.Where(o => o.Id == wndEditIngrediente.Ingrediente.Id).Single());
-                Ingredienti.Add(wndEditIngrediente.Ingrediente);
+                if (wndEditIngrediente.ShowDialog().Value)
+                {
+                    DataAccessLayer.Managers.IngredienteManager.Update(wndEditIngrediente.Ingrediente.GetLocal());
+                    DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).IngredienteManager.Modify(wndEditIngrediente.Ingrediente);
 
-                BindIngredienti();
+                    // Single requires exactly one cached ingredient with this Id.
+                    _ingredienti.Remove(_ingredienti.Where(o => o.Id == wndEditIngrediente.Ingrediente.Id).Single());
+                    Ingredienti.Add(wndEditIngrediente.Ingrediente);
+
+                    BindIngredienti();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Presentation.Resources.Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 

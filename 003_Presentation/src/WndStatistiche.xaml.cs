@@ -392,12 +392,11 @@ namespace Presentation
             };
 
             bool? dialogResult = openFileDialog.ShowDialog();
-            if (dialogResult.HasValue && dialogResult.Value)
+            if (dialogResult.HasValue && dialogResult.Value && DeSerializeObject<StatisticaGiornalieraSerializzabile>(openFileDialog.FileName) is StatisticaGiornalieraSerializzabile letta)
             {
                 // The file must contain a StatisticaGiornalieraSerializzabile. DeSerializeObject
-                // returns default on any failure, and GetStatistica is called on that result
-                // directly.
-                statisticaGiornaliera = DeSerializeObject<StatisticaGiornalieraSerializzabile>(openFileDialog.FileName).GetStatistica();
+                // warns and returns default on any failure, and then nothing is loaded.
+                statisticaGiornaliera = letta.GetStatistica();
                 // Loading a file does not change the combos, so the shown data and the selected
                 // date can disagree.
                 mostraStatisticaGiornaliera();
@@ -622,11 +621,11 @@ namespace Presentation
             };
 
             bool? dialogResult = openFileDialog.ShowDialog();
-            if (dialogResult.HasValue && dialogResult.Value)
+            if (dialogResult.HasValue && dialogResult.Value && DeSerializeObject<StatisticaSerializzabile>(openFileDialog.FileName) is StatisticaSerializzabile letta)
             {
-                // On any read failure DeSerializeObject returns default, and GetStatistica is
-                // called on that result directly.
-                statisticaMensile = DeSerializeObject<StatisticaSerializzabile>(openFileDialog.FileName).GetStatistica();
+                // On any read failure DeSerializeObject warns and returns default, and then
+                // nothing is loaded.
+                statisticaMensile = letta.GetStatistica();
                 mostraStatisticaMensile();
             }
         }
@@ -809,11 +808,11 @@ namespace Presentation
             };
 
             bool? dialogResult = openFileDialog.ShowDialog();
-            if (dialogResult.HasValue && dialogResult.Value)
+            if (dialogResult.HasValue && dialogResult.Value && DeSerializeObject<StatisticaSerializzabile>(openFileDialog.FileName) is StatisticaSerializzabile letta)
             {
                 // A file written from the monthly tab also loads here, because both use the same
                 // type.
-                statisticaAnnuale = DeSerializeObject<StatisticaSerializzabile>(openFileDialog.FileName).GetStatistica();
+                statisticaAnnuale = letta.GetStatistica();
                 mostraStatisticaAnnuale();
             }
         }
@@ -917,7 +916,10 @@ namespace Presentation
                         xmlDocument.Save(fileName);
                     }
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
+                }
             }
         }
 
@@ -945,14 +947,18 @@ namespace Presentation
                     Type outType = typeof(T);
                     XmlSerializer serializer = new XmlSerializer(outType);
                     // With DTD processing prohibited, a file containing a DTD makes the reader
-                    // throw. The catch below then returns default.
+                    // throw. The catch below then warns and returns default.
                     using (XmlReader reader = new XmlTextReader(read) { DtdProcessing = DtdProcessing.Prohibit })
                         objectOut = (T?)serializer.Deserialize(reader);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
             // Returns default on an empty path, an unreadable file, malformed XML or a type
-            // mismatch. For the wrapper types used by the load buttons, default is null.
+            // mismatch, the last three after a warning. For the wrapper types used by the load
+            // buttons, default is null.
             return objectOut;
         }
         #endregion

@@ -82,6 +82,7 @@ namespace Presentation.EditWindows
             bool valid = true;
             Validations.ValidaStringaObbligatoria(txtNomeBevanda.Text, Strings.NomeBevandaObbligatorio, ref errorMessage, ref valid);
             Validations.ValidaDouble(txtCostoBevanda.Text.Replace(".", ","), Strings.CostoNonValido, ref errorMessage, ref valid);
+            Validations.ValidaOggettoNotNull(cmbTipoBevanda.SelectedValue, Strings.LblTipoBevanda, ref errorMessage, ref valid);
 
             // Quantity and threshold are checked only when tracking is on, matching GetFromForm,
             // which parses them only then; hidden fields may hold any text.
@@ -109,8 +110,7 @@ namespace Presentation.EditWindows
             // first so both see identical text.
             Bevanda.Costo = decimal.Parse(txtCostoBevanda.Text.Replace(".", ","));
             Bevanda.Descrizione = txtDescrizione.Text;
-            // Unboxing throws if no type is selected, which happens when the type list is empty
-            // and nothing was preselected.
+            // ValidaCampi has checked that a type is selected, so the unboxing cannot fail.
             Bevanda.IdTipoBevanda = (Guid)cmbTipoBevanda.SelectedValue;
             Bevanda.Nome = txtNomeBevanda.Text;
             Bevanda.Foto = ucFoto.GetFoto();

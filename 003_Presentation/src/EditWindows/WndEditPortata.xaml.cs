@@ -81,6 +81,7 @@ namespace Presentation.EditWindows
 
             Validations.ValidaStringaObbligatoria(txtNomePortata.Text, Strings.NomePortataObbligatorio, ref errorMessage, ref formCompilato);
             Validations.ValidaDouble(txtCostoPortata.Text.Replace(".", ","), Strings.CostoNonValido, ref errorMessage, ref formCompilato);
+            Validations.ValidaOggettoNotNull(cmbTipoPortata.SelectedValue, Strings.LblTipoPortata, ref errorMessage, ref formCompilato);
 
             // Stock quantity and alert threshold are validated only when stock management is
             // ticked, because their fields are hidden otherwise. Both must be whole numbers of 0

@@ -52,6 +52,12 @@ namespace Presentation.EditWindows
 
         private void btnConferma_Click(object sender, RoutedEventArgs e)
         {
+            if (!string.IsNullOrWhiteSpace(txtQuantita.Text) && !int.TryParse(txtQuantita.Text.Replace(" ", string.Empty), out _))
+            {
+                MessageBox.Show(Strings.GiacenzaMagazzinoNonValida, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
+                return;
+            }
+
             Quantita = GetIntFromTextBox();
 
             ControlsUtility.ChiudiFinestra(this, true);
@@ -59,8 +65,8 @@ namespace Presentation.EditWindows
 
         private int GetIntFromTextBox()
         {
-            // Empty or blank text gives 0. Digits beyond 2147483647, or other non-digits that get
-            // in by pasting, make int.Parse throw.
+            // Empty or blank text gives 0. btnConferma_Click has already refused text that
+            // int.Parse would reject, such as digits beyond 2147483647 or pasted non-digits.
             return !string.IsNullOrWhiteSpace(txtQuantita.Text) ? int.Parse(txtQuantita.Text.Replace(" ", string.Empty)) : 0;
         }
     }

@@ -54,7 +54,7 @@ public static class NativeMethods
                     x = Wow64DisableWow64FsRedirection(ref ptr);
                 }
 
-                Process? p = new Process() { StartInfo = { FileName = OnScreenKeyboadApplication } };
+                Process? p = new Process() { StartInfo = { FileName = OnScreenKeyboadApplication, UseShellExecute = true } };
                 p.Start();
                 // Waits at most 2000 ms for the keyboard to accept input.
                 p.WaitForInputIdle(2000);
@@ -83,7 +83,7 @@ public static class NativeMethods
             var keyboardProcess = Process.GetProcesses().Where(process => process.ProcessName == key).FirstOrDefault();
             if (keyboardProcess == null)
             {
-                Process? p = new Process() { StartInfo = { FileName = onScreenKeyboadApplication } };
+                Process? p = new Process() { StartInfo = { FileName = onScreenKeyboadApplication, UseShellExecute = true } };
                 p.Start();
                 return p;
             }
