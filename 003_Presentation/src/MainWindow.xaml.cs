@@ -255,12 +255,15 @@ namespace Presentation
             }
 
             // Se ora >= 20, incrementa currentSkip
-            if (DateTime.Now.Hour >= 20)
+            lock (idSynching)
             {
-                currentSkip++;
-                if (currentSkip == synchSkipNumber)
+                if (DateTime.Now.Hour >= 20)
                 {
-                    currentSkip = 0;
+                    currentSkip++;
+                    if (currentSkip == synchSkipNumber)
+                    {
+                        currentSkip = 0;
+                    }
                 }
             }
         }

@@ -36,7 +36,7 @@ namespace Presentation
             if (UtenteBusinessLogic.UtenteCorrente != null)
             {
                 // Reads the record by the current user's id. A null result leaves the shop fields
-                // and the auto-delete box unchanged.
+                // unchanged.
                 Utente utenteCorrente = dataAccess.UtenteManager.ReadByEntityState(EntityState.InstanceId.ToString(),UtenteBusinessLogic.UtenteCorrente.Id);
                 if (utenteCorrente != null)
                 {
@@ -46,13 +46,11 @@ namespace Presentation
                     txtTelefonoNegozio.Text = utenteCorrente.TelefonoNegozio;
                     txtEmailNegozio.Text = utenteCorrente.EmailNegozio;
                     txtDatiIvaNegozio.Text = utenteCorrente.DatiIvaNegozio;
-                    // This box is set only inside the user check, so it is refreshed only when a
-                    // user record is found.
-                    chkCancellazioneAutomatica.IsChecked= impostazioni.CancellazioneAutomaticaAbilitata;
                     
                 }
             }
 
+            chkCancellazioneAutomatica.IsChecked= impostazioni.CancellazioneAutomaticaAbilitata;
             txtLinkAggiornamenti.Text = impostazioni.LinkAggiornamenti;
             txtLinkIstruzioni.Text = impostazioni.LinkIstruzioni;
             chkVisualizzaNote.IsChecked = impostazioni.VisualizzaNote;

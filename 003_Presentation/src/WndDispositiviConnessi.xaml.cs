@@ -60,7 +60,16 @@ namespace Presentation
             // SoloOrdini back to the Device.
             Device device = (Device)((CheckBox)sender).DataContext;
 
-            DataAccess.GetInstance(Strings.Lingua).DeviceManager.SetSoloOrdini(device.Id, ((CheckBox)sender).IsChecked!.Value);
+            try
+            {
+                DataAccess.GetInstance(Strings.Lingua).DeviceManager.SetSoloOrdini(device.Id, ((CheckBox)sender).IsChecked!.Value);
+            }
+            catch (Exception ex)
+            {
+                // The box goes back to the state that is still saved.
+                ((CheckBox)sender).IsChecked = !((CheckBox)sender).IsChecked;
+                MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
         }
 
         private void btnScollegaDispositivo_Click(object sender, RoutedEventArgs e)

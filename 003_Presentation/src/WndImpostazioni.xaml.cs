@@ -94,7 +94,20 @@ namespace Presentation
                 // The list is assigned on the worker thread and kept for saving, which edits these
                 // same objects. A save clicked before this line completes would find the field
                 // still null.
-                impostazioni = DataAccess.GetInstance(Strings.Lingua).ImpostazioneManager.GetAll(IdUtente);
+                try
+                {
+                    impostazioni = DataAccess.GetInstance(Strings.Lingua).ImpostazioneManager.GetAll(IdUtente);
+                }
+                catch (Exception ex)
+                {
+                    // Without the settings there is nothing to show or save, so the window closes.
+                    Dispatcher.BeginInvoke((Action)(() =>
+                    {
+                        MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
+                        ControlsUtility.ChiudiFinestra(this, false);
+                    }));
+                    return;
+                }
                 Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, (Action)(() =>
                 {
                     // Every setting is looked up by its name. The null-forgiving operator means a

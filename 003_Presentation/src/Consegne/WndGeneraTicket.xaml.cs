@@ -79,12 +79,12 @@ namespace Presentation.Consegne
                 bool? result = saveFileDialog.ShowDialog();
                 if (result == true)
                 {
-                    var qrGenerator = new QRCodeGenerator();
+                    using var qrGenerator = new QRCodeGenerator();
                     // The payload is nine pipe-separated fields: user id, current time, shop name,
                     // shop phone, customer name, customer phone, address, order count, months. A
                     // "|" typed into any text field adds a separator, so whoever splits the text
                     // sees the fields shift.
-                    var qrCode = new QRCode(qrGenerator.CreateQrCode(IdUtente.ToString() + "|" + 
+                    using var qrCode = new QRCode(qrGenerator.CreateQrCode(IdUtente.ToString() + "|" + 
                                                                                         DateUtility.GetString(DateTime.Now) + "|" + 
                                                                                         txtNomeAttivita.Text.Trim() + "|" +
                                                                                         txtTelefonoAttivita.Text.Trim() + "|" +
@@ -94,7 +94,7 @@ namespace Presentation.Consegne
                                                                                         txtNumOrdinazioni.Content + "|" +
                                                                                         txtNumMesi.Content, QRCodeGenerator.ECCLevel.Q));
                     // 20 pixels per QR module.
-                    var qrImage = qrCode.GetGraphic(20);
+                    using var qrImage = qrCode.GetGraphic(20);
                     qrImage.Save(saveFileDialog.FileName, ImageFormat.Png);
 
                     MessageBox.Show(Strings.OperazioneCompletataConSuccesso, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Information);

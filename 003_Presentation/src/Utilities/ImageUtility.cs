@@ -46,12 +46,12 @@ namespace Presentation.Utilities
 		/// </summary>
 		public static byte[] ResizeImage(byte[] fotoTmp, int width)
 		{
-			System.Drawing.Image image = System.Drawing.Image.FromStream(new MemoryStream(fotoTmp));
+			using System.Drawing.Image image = System.Drawing.Image.FromStream(new MemoryStream(fotoTmp));
 
 			var actualWidth = width;
 			var actualHeight = (int)(width * (Convert.ToDouble(image.Height) / Convert.ToDouble(image.Width)));
 
-			System.Drawing.Image actualImage = new Bitmap(actualWidth, actualHeight);
+			using System.Drawing.Image actualImage = new Bitmap(actualWidth, actualHeight);
 
 			using (var graph = Graphics.FromImage(actualImage))
 			{

@@ -150,7 +150,7 @@ namespace Presentation.Utilities
 
         public static void ValidaURL(string valore, string messaggio, ref string errorMessage, ref bool result)
         {
-            if (!Uri.IsWellFormedUriString(valore, UriKind.RelativeOrAbsolute))
+            if (!Uri.IsWellFormedUriString(valore, UriKind.Absolute))
             {
                 errorMessage += messaggio + CarattereACapo;
                 result = false;
