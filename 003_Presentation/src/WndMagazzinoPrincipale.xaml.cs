@@ -167,33 +167,47 @@ namespace Presentation
 
         private void btnCaricaPortataMagazzino(object sender, RoutedEventArgs e)
         {
-            WndQuantita oWndQuantita = new WndQuantita();
-            if (oWndQuantita.ShowDialog().Value)
+            try
             {
-                Portata oPortata = (Portata)dtgPortateMagazzino.SelectedItem;
-                int nQuantita = oWndQuantita.Quantita;
-                // false means a load (stock is added), matching the += below.
-                DataAccess.GetInstance(Strings.Lingua).OperazioneMagazzinoPortataManager.EffettuaCaricoScarico(oPortata.Id, false, nQuantita);
-                // The in-memory stock is changed only after the server call returns. If that call
-                // throws, the displayed quantity is left untouched. Single expects exactly one
-                // item with this Id.
-                _portate.Where(o => o.Id == oPortata.Id).Single().GiacenzaMagazzino += nQuantita;
-                BindPortateMagazzino();
+                WndQuantita oWndQuantita = new WndQuantita();
+                if (oWndQuantita.ShowDialog().Value)
+                {
+                    Portata oPortata = (Portata)dtgPortateMagazzino.SelectedItem;
+                    int nQuantita = oWndQuantita.Quantita;
+                    // false means a load (stock is added), matching the += below.
+                    DataAccess.GetInstance(Strings.Lingua).OperazioneMagazzinoPortataManager.EffettuaCaricoScarico(oPortata.Id, false, nQuantita);
+                    // The in-memory stock is changed only after the server call returns. If that call
+                    // throws, the displayed quantity is left untouched. Single expects exactly one
+                    // item with this Id.
+                    _portate.Where(o => o.Id == oPortata.Id).Single().GiacenzaMagazzino += nQuantita;
+                    BindPortateMagazzino();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
         private void btnScaricaPortataMagazzino(object sender, RoutedEventArgs e)
         {
-            WndQuantita oWndQuantita = new WndQuantita();
-            if (oWndQuantita.ShowDialog().Value)
+            try
             {
-                Portata oPortata = (Portata)dtgPortateMagazzino.SelectedItem;
-                int nQuantita = oWndQuantita.Quantita;
-                // true means an unload. Nothing here stops the stock from going below zero; for
-                // example, 3 in stock minus 5 shows -2.
-                DataAccess.GetInstance(Strings.Lingua).OperazioneMagazzinoPortataManager.EffettuaCaricoScarico(oPortata.Id, true, nQuantita);
-                _portate.Where(o => o.Id == oPortata.Id).Single().GiacenzaMagazzino -= nQuantita;
-                BindPortateMagazzino();
+                WndQuantita oWndQuantita = new WndQuantita();
+                if (oWndQuantita.ShowDialog().Value)
+                {
+                    Portata oPortata = (Portata)dtgPortateMagazzino.SelectedItem;
+                    int nQuantita = oWndQuantita.Quantita;
+                    // true means an unload. Nothing here stops the stock from going below zero; for
+                    // example, 3 in stock minus 5 shows -2.
+                    DataAccess.GetInstance(Strings.Lingua).OperazioneMagazzinoPortataManager.EffettuaCaricoScarico(oPortata.Id, true, nQuantita);
+                    _portate.Where(o => o.Id == oPortata.Id).Single().GiacenzaMagazzino -= nQuantita;
+                    BindPortateMagazzino();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
@@ -244,29 +258,43 @@ namespace Presentation
 
         private void btnCaricaBevandaMagazzino(object sender, RoutedEventArgs e)
         {
-            WndQuantita oWndQuantita = new WndQuantita();
-            if (oWndQuantita.ShowDialog().Value)
+            try
             {
-                Bevanda oBevanda = (Bevanda)dtgBevandeMagazzino.SelectedItem;
-                int nQuantita = oWndQuantita.Quantita;
-                // false means a load. The local quantity is updated only after this call returns.
-                DataAccess.GetInstance(Strings.Lingua).OperazioneMagazzinoBevandaManager.EffettuaCaricoScarico(oBevanda.Id, false, nQuantita);
-                _bevande.Where(o => o.Id == oBevanda.Id).Single().GiacenzaMagazzino += nQuantita;
-                BindBevandeMagazzino();
+                WndQuantita oWndQuantita = new WndQuantita();
+                if (oWndQuantita.ShowDialog().Value)
+                {
+                    Bevanda oBevanda = (Bevanda)dtgBevandeMagazzino.SelectedItem;
+                    int nQuantita = oWndQuantita.Quantita;
+                    // false means a load. The local quantity is updated only after this call returns.
+                    DataAccess.GetInstance(Strings.Lingua).OperazioneMagazzinoBevandaManager.EffettuaCaricoScarico(oBevanda.Id, false, nQuantita);
+                    _bevande.Where(o => o.Id == oBevanda.Id).Single().GiacenzaMagazzino += nQuantita;
+                    BindBevandeMagazzino();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
         private void btnScaricaBevandaMagazzino(object sender, RoutedEventArgs e)
         {
-            WndQuantita oWndQuantita = new WndQuantita();
-            if (oWndQuantita.ShowDialog().Value)
+            try
             {
-                Bevanda oBevanda = (Bevanda)dtgBevandeMagazzino.SelectedItem;
-                int nQuantita = oWndQuantita.Quantita;
-                // true means an unload; the displayed stock is reduced by the same amount.
-                DataAccess.GetInstance(Strings.Lingua).OperazioneMagazzinoBevandaManager.EffettuaCaricoScarico(oBevanda.Id, true, nQuantita);
-                _bevande.Where(o => o.Id == oBevanda.Id).Single().GiacenzaMagazzino -= nQuantita;
-                BindBevandeMagazzino();
+                WndQuantita oWndQuantita = new WndQuantita();
+                if (oWndQuantita.ShowDialog().Value)
+                {
+                    Bevanda oBevanda = (Bevanda)dtgBevandeMagazzino.SelectedItem;
+                    int nQuantita = oWndQuantita.Quantita;
+                    // true means an unload; the displayed stock is reduced by the same amount.
+                    DataAccess.GetInstance(Strings.Lingua).OperazioneMagazzinoBevandaManager.EffettuaCaricoScarico(oBevanda.Id, true, nQuantita);
+                    _bevande.Where(o => o.Id == oBevanda.Id).Single().GiacenzaMagazzino -= nQuantita;
+                    BindBevandeMagazzino();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Strings.Attenzione, MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
