@@ -258,25 +258,31 @@ namespace Presentation
                             if (StampaComandeBevande && !comanda.ComandeBevandeStampate)
                             {
                                 var ricevuto = false;
+                                // A ticket that has come out is not printed again when a later
+                                // step fails.
+                                var bevandeStampate = false;
+                                var portateStampate = false;
                                 while (!ricevuto && numeroTentativo < numeroTentativiSincronizzazione)
                                 {
                                     try
                                     {
                                         // The flag is set before printing and reset in the catch.
                                         // A failed attempt leaves the order unprinted, so the next
-                                        // loop iteration prints it again.
+                                        // loop iteration prints the tickets not yet out.
                                         comanda.ComandeBevandeStampate = true;
-                                        if (comanda.ConsegneBevanda.Count != 0)
+                                        if (comanda.ConsegneBevanda.Count != 0 && !bevandeStampate)
                                         {
                                             Prints.PrintComandaBevanda(DimensioneCaratteri, VisualizzaNomiTavoli, comanda, NumeroStampa, comanda.Conto.Coperti.Count, StampanteBevande);
+                                            bevandeStampate = true;
                                         }
 
                                         if (StampaPortateSuBevande)
                                         {
                                             comanda.ComandePortateStampate = true;
-                                            if (comanda.ConsegnePortata.Count != 0)
+                                            if (comanda.ConsegnePortata.Count != 0 && !portateStampate)
                                             {
                                                 Prints.PrintComandaPortata(DimensioneCaratteri, VisualizzaNomiTavoli, comanda, NumeroStampa, comanda.Conto.Coperti.Count, StampantePortate);
+                                                portateStampate = true;
                                             }
                                         }
 

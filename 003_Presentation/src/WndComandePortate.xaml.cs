@@ -285,10 +285,14 @@ namespace Presentation
 
                                 // ComandePortateStampate guards against printing the same order
                                 // twice across refreshes; it is set before printing and reset on
-                                // failure so a retry prints again.
+                                // failure so a retry prints the tickets not yet out.
                                 if (StampaComandePortate && !comanda.ComandePortateStampate)
                                 {
                                     bool successo = false;
+                                    // A ticket that has come out is not printed again when a later
+                                    // step fails.
+                                    bool portateStampate = false;
+                                    bool bevandeStampate = false;
                                     // Shares numeroTentativo with the data refresh; after
                                     // numeroTentativiSincronizzazione consecutive failures
                                     // VerificaNumeroTentativi shows the connection error and shuts
@@ -300,17 +304,19 @@ namespace Presentation
                                         {
                                             comanda.ComandePortateStampate = true;
 
-                                            if (comanda.ConsegnePortata.Count != 0)
+                                            if (comanda.ConsegnePortata.Count != 0 && !portateStampate)
                                             {
                                                 Utilities.Prints.PrintComandaPortata(DimensioneCaratteri, VisualizzaNomiTavoli, comanda, NumeroStampa, comanda.Conto!.Coperti.Count, StampantePortate);
+                                                portateStampate = true;
                                             }
 
                                             if (StampaBevandeSuCucina)
                                             {
                                                 comanda.ComandeBevandeStampate = true;
-                                                if (comanda.ConsegneBevanda.Count != 0)
+                                                if (comanda.ConsegneBevanda.Count != 0 && !bevandeStampate)
                                                 {
                                                     Utilities.Prints.PrintComandaBevanda(DimensioneCaratteri, VisualizzaNomiTavoli, comanda, NumeroStampa, comanda.Conto!.Coperti.Count, StampanteBevande);
+                                                    bevandeStampate = true;
                                                 }
                                             }
 

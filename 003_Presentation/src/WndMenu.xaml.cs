@@ -297,20 +297,20 @@ namespace Presentation
             // Nothing happens, and no dialog appears, when there are no tables.
             if (Tavoli.Count > 0)
             {
-                System.Windows.Forms.FolderBrowserDialog folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
+                using System.Windows.Forms.FolderBrowserDialog folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
                 folderBrowserDialog.RootFolder = Environment.SpecialFolder.DesktopDirectory;
                 if (folderBrowserDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     string percorso = folderBrowserDialog.SelectedPath;
 
-                    QRCoder.QRCodeGenerator qrGenerator = new QRCoder.QRCodeGenerator();
+                    using QRCoder.QRCodeGenerator qrGenerator = new QRCoder.QRCodeGenerator();
 
                     foreach (DataAccessLayerProxy.Objects.Tavolo tavolo in Tavoli)
                     {
                         // Each code carries the user id and the table id separated by "|". ECC
                         // level Q lets the code be read with part of it damaged.
-                        QRCoder.QRCodeData qrCodeData = qrGenerator.CreateQrCode(IdUtente.ToString() + "|" + tavolo.Id.ToString(), QRCoder.QRCodeGenerator.ECCLevel.Q);
-                        QRCoder.QRCode qrCode = new QRCoder.QRCode(qrCodeData);
+                        using QRCoder.QRCodeData qrCodeData = qrGenerator.CreateQrCode(IdUtente.ToString() + "|" + tavolo.Id.ToString(), QRCoder.QRCodeGenerator.ECCLevel.Q);
+                        using QRCoder.QRCode qrCode = new QRCoder.QRCode(qrCodeData);
                         // 20 is the pixel size of each QR module. The bitmap is disposed after
                         // saving.
                         using (System.Drawing.Bitmap bitmap = qrCode.GetGraphic(20))
