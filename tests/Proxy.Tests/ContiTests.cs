@@ -1,3 +1,4 @@
+using System.Globalization;
 using DataAccessLayerProxy.Objects;
 using Presentation.Objects;
 using static Proxy.Tests.StandIn;
@@ -125,8 +126,17 @@ public class ContiTests
         Comanda comanda = conto.Comande[0];
         var data = new DateTime(2024, 5, 6, 20, 15, 30);
 
-        Dati.ComandaManager.EvadiPortate(comanda.Id, data);
-        Dati.ConsegnaBevandaManager.EvadiConsegnaBevanda(comanda.ConsegneBevanda[0].Id, data);
+        CultureInfo cultura = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+        try
+        {
+            Dati.ComandaManager.EvadiPortate(comanda.Id, data);
+            Dati.ConsegnaBevandaManager.EvadiConsegnaBevanda(comanda.ConsegneBevanda[0].Id, data);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = cultura;
+        }
         Dati.ConsegnaBevandaManager.Remove(comanda.ConsegneBevanda[1].Id);
         comanda.ComandePortateStampate = true;
         Dati.ComandaManager.Stampata(comanda);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using DataAccessLayerProxy.Objects;
 using DataAccessLayerProxy.Managers.Base;
 
@@ -87,13 +88,13 @@ public class ComandaManagerProxy : ManagerProxy
     /// </summary>
     public void EvadiBevande(Guid IdComanda, DateTime dataEvasione)
     {
-        string path = remotePath + "evadibevande/" + IdComanda.ToString() + "/" + string.Format("{0:dd-MM-yyyy_HH_mm_ss}", dataEvasione);
+        string path = remotePath + "evadibevande/" + IdComanda.ToString() + "/" + string.Format(CultureInfo.InvariantCulture, "{0:dd-MM-yyyy_HH_mm_ss}", dataEvasione);
         _ = Client.GetAsync(path).GetAwaiter().GetResult();
     }
 
     public void EvadiPortate(Guid IdComanda, DateTime dataEvasione)
     {
-        string path = remotePath + "evadiportate/" + IdComanda.ToString() + "/" + string.Format("{0:dd-MM-yyyy_HH_mm_ss}", dataEvasione);
+        string path = remotePath + "evadiportate/" + IdComanda.ToString() + "/" + string.Format(CultureInfo.InvariantCulture, "{0:dd-MM-yyyy_HH_mm_ss}", dataEvasione);
         _ = Client.GetAsync(path).GetAwaiter().GetResult();
     }
 }

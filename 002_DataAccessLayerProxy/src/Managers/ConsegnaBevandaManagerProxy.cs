@@ -1,3 +1,4 @@
+using System.Globalization;
 using DataAccessLayerProxy.Managers.Base;
 
 namespace DataAccessLayerProxy.Managers;
@@ -19,7 +20,7 @@ public class ConsegnaBevandaManagerProxy : ManagerProxy
     /// </summary>
     public void EvadiConsegnaBevanda(Guid IdConsegnaBevanda, DateTime DataEvasione)
     {
-        string path = remotePath + IdConsegnaBevanda.ToString() + "/" + string.Format("{0:dd-MM-yyyy_HH_mm_ss}", DataEvasione);
+        string path = remotePath + IdConsegnaBevanda.ToString() + "/" + string.Format(CultureInfo.InvariantCulture, "{0:dd-MM-yyyy_HH_mm_ss}", DataEvasione);
         _ = Client.GetAsync(path).GetAwaiter().GetResult();
     }
 }

@@ -137,7 +137,7 @@ public class ContoManagerProxy : ManagerProxy
     /// </summary>
     public TavoliAsporti SaldaConto(Guid IdConto, decimal totale, DateTime data)
     {
-        string path = remotePath + "salda/" + IdConto.ToString() + "/" + totale.ToString(CultureInfo.InvariantCulture) + "/" + string.Format("{0:dd-MM-yyyy_HH_mm_ss}", data);
+        string path = remotePath + "salda/" + IdConto.ToString() + "/" + totale.ToString(CultureInfo.InvariantCulture) + "/" + string.Format(CultureInfo.InvariantCulture, "{0:dd-MM-yyyy_HH_mm_ss}", data);
         HttpResponseMessage response = Client.GetAsync(path).GetAwaiter().GetResult();
         return response.IsSuccessStatusCode ? response.Content.ReadAsAsync<TavoliAsporti>().GetAwaiter().GetResult() : null;
     }
@@ -148,7 +148,7 @@ public class ContoManagerProxy : ManagerProxy
     /// </summary>
     public TavoliAsporti SaldaContoParziale(Conto conto, int numeroCoperti, DateTime data)
     {
-        string path = remotePath + "saldaparziale/" + numeroCoperti.ToString() + "/" + string.Format("{0:dd-MM-yyyy_HH_mm_ss}", data);
+        string path = remotePath + "saldaparziale/" + numeroCoperti.ToString() + "/" + string.Format(CultureInfo.InvariantCulture, "{0:dd-MM-yyyy_HH_mm_ss}", data);
         HttpResponseMessage response = Client.PostAsJsonAsync(path, conto).GetAwaiter().GetResult();
         return response.IsSuccessStatusCode ? response.Content.ReadAsAsync<TavoliAsporti>().GetAwaiter().GetResult() : null;
     }
