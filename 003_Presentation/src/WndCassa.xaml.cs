@@ -72,7 +72,7 @@ namespace Presentation
 
         /// <summary>
         /// Each failed refresh resets the connection and waits 10 s without blocking the window.
-        /// After six failures in a row, about a minute, the connection error is shown. Any
+        /// After six failures in a row, about three minutes, the connection error is shown. Any
         /// success sets the counter back to zero.
         /// </summary>
         private void UpdateGui(object? stateInfo)
