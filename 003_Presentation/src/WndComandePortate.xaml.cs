@@ -276,8 +276,8 @@ namespace Presentation
                             if (!controlliGiaPresenti.Where(o => o.Comanda.Id == comanda.Id).Any())
                             {
 
-                                // An order with no dishes never gets a card, so it alerts only
-                                // through its printed ticket, not on every refresh.
+                                // An order with no dishes never gets a card, so it plays no sound:
+                                // it would count as new, and sound, on every refresh.
                                 if (SuoniAbilitati && comanda.ConsegnePortata.Count != 0)
                                 {
                                     Utilities.Sounds.PlayAlert();
