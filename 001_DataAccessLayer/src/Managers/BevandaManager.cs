@@ -141,14 +141,14 @@ namespace DataAccessLayer.Managers
         {
             using (ModelContainer db = new ModelContainer())
             {
-                List<Bevanda> tof = new List<Bevanda>();
+                List<Bevanda> risultato = new List<Bevanda>();
                 // Both sides are lowercased, which makes the name match case-insensitive. A null
                 // Nome throws. The result comes back ordered by category description, then by
                 // name.
-                tof.AddRange(db.Bevanda.Include("TipoBevanda").Where(o => o.Nome.ToLower().Contains(Nome.ToLower()) && o.Attivo > 0)
+                risultato.AddRange(db.Bevanda.Include("TipoBevanda").Where(o => o.Nome.ToLower().Contains(Nome.ToLower()) && o.Attivo > 0)
                                              .OrderBy(o => o.TipoBevanda.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
 
-                return tof;
+                return risultato;
             }
 
         }
@@ -162,15 +162,15 @@ namespace DataAccessLayer.Managers
                 // before any query runs.
                 if (Nome.Equals(string.Empty))
                 {
-                    List<Bevanda> tof = new List<Bevanda>();
-                    tof.AddRange(db.Bevanda.Include("TipoBevanda")
+                    List<Bevanda> tutte = new List<Bevanda>();
+                    tutte.AddRange(db.Bevanda.Include("TipoBevanda")
                                          .OrderBy(o => o.TipoBevanda.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
-                    return tof;
+                    return tutte;
                 }
-                List<Bevanda> tof1 = new List<Bevanda>();
-                tof1.AddRange(db.Bevanda.Include("TipoBevanda").Where(o => o.Nome.ToLower().Contains(Nome.ToLower()))
+                List<Bevanda> trovate = new List<Bevanda>();
+                trovate.AddRange(db.Bevanda.Include("TipoBevanda").Where(o => o.Nome.ToLower().Contains(Nome.ToLower()))
                                      .OrderBy(o => o.TipoBevanda.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
-                return tof1;
+                return trovate;
 
             }
 
@@ -190,13 +190,13 @@ namespace DataAccessLayer.Managers
         {
             using (ModelContainer db = new ModelContainer())
             {
-                List<Bevanda> tof = new List<Bevanda>();
+                List<Bevanda> risultato = new List<Bevanda>();
                 // Only drinks with Attivo above zero are returned, including drinks with no
                 // category.
-                tof.AddRange(db.Bevanda.Include("TipoBevanda").Where(o => o.Attivo > 0)
+                risultato.AddRange(db.Bevanda.Include("TipoBevanda").Where(o => o.Attivo > 0)
                                                 .OrderBy(o => o.TipoBevanda.Descrizione.ToLower()).ThenBy(o => o.Nome.ToLower()));
 
-                return tof;
+                return risultato;
             }
 
         }

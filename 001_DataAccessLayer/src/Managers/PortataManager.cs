@@ -203,8 +203,7 @@ namespace DataAccessLayer.Managers
                 risultato = new List<Portata>();
                 risultato.AddRange(context.Portata.Include("TipoPortata").Where(o => o.Attivo > 0)
                     .OrderBy(o => o.TipoPortata.Descrizione.ToLower())
-                    .ThenBy(o => o.Nome.ToLower())
-                    .Where(o => o.Attivo > 0));
+                    .ThenBy(o => o.Nome.ToLower()));
             }
 
             return risultato;

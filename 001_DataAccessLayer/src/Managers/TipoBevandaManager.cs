@@ -64,12 +64,12 @@ namespace DataAccessLayer.Managers
                 foreach (TipoBevanda tipoBevanda in tipiBevanda)
                 {
                     // Retrieve object from database
-                    TipoBevanda oldtipoBevanda = ctx.TipoBevanda.Where(o => o.Id == tipoBevanda.Id).SingleOrDefault();
+                    TipoBevanda oldTipoBevanda = ctx.TipoBevanda.Where(o => o.Id == tipoBevanda.Id).SingleOrDefault();
 
-                    if (oldtipoBevanda != null)
+                    if (oldTipoBevanda != null)
                     {
                         // Update object
-                        Update(oldtipoBevanda, tipoBevanda);
+                        Update(oldTipoBevanda, tipoBevanda);
                     }
                 }
 

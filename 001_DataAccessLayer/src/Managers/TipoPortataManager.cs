@@ -64,12 +64,12 @@ namespace DataAccessLayer.Managers
                 foreach (TipoPortata tipoPortata in tipiPortata)
                 {
                     // Retrieve object from database
-                    TipoPortata oldtipoPortata = ctx.TipoPortata.Where(o => o.Id == tipoPortata.Id).SingleOrDefault();
+                    TipoPortata oldTipoPortata = ctx.TipoPortata.Where(o => o.Id == tipoPortata.Id).SingleOrDefault();
 
-                    if (oldtipoPortata != null)
+                    if (oldTipoPortata != null)
                     {
                         // Update object
-                        Update(oldtipoPortata, tipoPortata);
+                        Update(oldTipoPortata, tipoPortata);
                     }
                 }
 
