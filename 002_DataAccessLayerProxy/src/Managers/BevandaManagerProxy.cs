@@ -9,11 +9,11 @@ public class BevandaManagerProxy : ManagerProxy
 
     public void Add(Bevanda bevanda)
     {
-        HttpResponseMessage response = Client.PutAsJsonAsync(remotePath, bevanda).GetAwaiter().GetResult();
+        _ = Client.PutAsJsonAsync(remotePath, bevanda).GetAwaiter().GetResult();
     }
     public void Modify(Bevanda bevanda)
     {
-        HttpResponseMessage response = Client.PostAsJsonAsync(remotePath, bevanda).GetAwaiter().GetResult();
+        _ = Client.PostAsJsonAsync(remotePath, bevanda).GetAwaiter().GetResult();
     }
 
     /// <summary>
@@ -47,8 +47,8 @@ public class BevandaManagerProxy : ManagerProxy
 
     public Bevanda GetLocal(Guid Id)
     {
-        DataAccessLayer.Objects.Bevanda serving = BevandaManager.Get(Id.ToString());
-        return serving != null ? new(serving) : null;
+        DataAccessLayer.Objects.Bevanda bevanda = BevandaManager.Get(Id.ToString());
+        return bevanda != null ? new(bevanda) : null;
     }
 
     /// <summary>

@@ -9,11 +9,11 @@ public class PortataManagerProxy : ManagerProxy
 
     public void Add(Portata portata)
     {
-        HttpResponseMessage response = Client.PutAsJsonAsync(remotePath, portata).GetAwaiter().GetResult();
+        _ = Client.PutAsJsonAsync(remotePath, portata).GetAwaiter().GetResult();
     }
     public void Modify(Portata portata)
     {
-        HttpResponseMessage response = Client.PostAsJsonAsync(remotePath, portata).GetAwaiter().GetResult();
+        _ = Client.PostAsJsonAsync(remotePath, portata).GetAwaiter().GetResult();
     }
 
     /// <summary>
@@ -47,8 +47,8 @@ public class PortataManagerProxy : ManagerProxy
 
     public Portata GetLocal(Guid Id)
     {
-        DataAccessLayer.Objects.Portata serving = PortataManager.Get(Id.ToString());
-        return serving != null ? new(serving) : null;
+        DataAccessLayer.Objects.Portata portata = PortataManager.Get(Id.ToString());
+        return portata != null ? new(portata) : null;
     }
 
     /// <summary>

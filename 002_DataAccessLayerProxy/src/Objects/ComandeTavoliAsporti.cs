@@ -6,6 +6,6 @@ namespace DataAccessLayerProxy.Objects
     public class ComandeTavoliAsporti
     {
         public TavoliAsporti TavoliAsporti;
-        public List<DataAccessLayerProxy.Objects.Comanda> Comande;
+        public List<Comanda> Comande;
     }
 }

@@ -35,13 +35,13 @@ public class MyPoint
         }
         return dataPoints;
     }
-    public static List<MyPoint> GetListMyPoint(List<DataPoint> myPoints)
+    public static List<MyPoint> GetListMyPoint(List<DataPoint> dataPoints)
     {
-        List<MyPoint> myPoints2 = new List<MyPoint>();
-        foreach (DataPoint myPoint in myPoints)
+        List<MyPoint> myPoints = new List<MyPoint>();
+        foreach (DataPoint dataPoint in dataPoints)
         {
-            myPoints2.Add(new MyPoint(myPoint));
+            myPoints.Add(new MyPoint(dataPoint));
         }
-        return myPoints2;
+        return myPoints;
     }
 }

@@ -1,5 +1,3 @@
-using DataAccessLayerProxy.Objects;
-
 namespace DataAccessLayerProxy.Objects;
 
 /// <summary>
