@@ -24,7 +24,7 @@ namespace Presentation
     public partial class MainWindow : Window, IDisposable
     {
         public int numeroStampeComandePortate = 1;
-        public int numeroStampecomandeBevande = 1;
+        public int numeroStampeComandeBevande = 1;
         public Dictionary<Guid, int> stampePortateEffettuate = [];
         public Dictionary<Guid, int> stampeBevandeEffettuate = [];
 
@@ -40,7 +40,7 @@ namespace Presentation
         private readonly int numeroTentativiSincronizzazione = 6; //Numero tentativi da effettuare prima di segnalare errore
         private readonly int synchSkipNumber = 5;//Dopo le 20 si effettuerà solo una sincronizzazione ogni synchSkipNumber.
 
-        private readonly object idSynching = new();
+        private readonly object isSynching = new();
 
         /// <summary>
         /// Read once at startup and passed to the account window. It is not refreshed while the app
@@ -219,7 +219,7 @@ namespace Presentation
             {
                 // Timer callbacks can overlap when a sync takes longer than the interval. The lock
                 // makes overlapping ticks wait instead of writing local storage at the same time.
-                lock (idSynching)
+                lock (isSynching)
                 {
                     //Sync list object
                     try
@@ -255,7 +255,7 @@ namespace Presentation
             }
 
             // Se ora >= 20, incrementa currentSkip
-            lock (idSynching)
+            lock (isSynching)
             {
                 if (DateTime.Now.Hour >= 20)
                 {
@@ -269,15 +269,15 @@ namespace Presentation
         }
 
         #region Tipo portata
-        private void SyncTipiPortata(List<UpdatableObject> remoteOrders)
+        private void SyncTipiPortata(List<UpdatableObject> remoteObjects)
         {
-            var localOrders = TipoPortataManager.GetUpdatable();
+            var localObjects = TipoPortataManager.GetUpdatable();
 
             // A null remote list changes nothing locally, not even removals. An empty list removes
             // every local object through GetObjectsToDelete, which Sync runs after the dishes.
-            if (remoteOrders != null)
+            if (remoteObjects != null)
             {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
 
                 if (objectToRequest.Count > 0)
                 {
@@ -306,14 +306,14 @@ namespace Presentation
         #endregion
 
         #region Tipo bevanda
-        private void SyncTipiBevanda(List<UpdatableObject> remoteOrders)
+        private void SyncTipiBevanda(List<UpdatableObject> remoteObjects)
         {
-            var localOrders = TipoBevandaManager.GetUpdatable();
+            var localObjects = TipoBevandaManager.GetUpdatable();
 
-            if (remoteOrders != null)
+            if (remoteObjects != null)
             {
 
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
 
                 if (objectToRequest.Count > 0)
                 {
@@ -340,14 +340,14 @@ namespace Presentation
         #endregion
 
         #region Portata
-        private void SyncPortate(List<UpdatableObject> remoteOrders)
+        private void SyncPortate(List<UpdatableObject> remoteObjects)
         {
-            var localOrders = PortataManager.GetUpdatable();
+            var localObjects = PortataManager.GetUpdatable();
 
-            if (remoteOrders != null)
+            if (remoteObjects != null)
             {
 
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
 
                 if (objectToRequest.Count > 0)
                 {
@@ -370,19 +370,19 @@ namespace Presentation
                     }
                 }
 
-                PortataManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                PortataManager.Remove(GetObjectsToDelete(localObjects, remoteObjects));
             }
         }
         #endregion
 
         #region Bevanda
-        private void SyncBevande(List<UpdatableObject> remoteOrders)
+        private void SyncBevande(List<UpdatableObject> remoteObjects)
         {
-            var localOrders = BevandaManager.GetUpdatable();
+            var localObjects = BevandaManager.GetUpdatable();
 
-            if (remoteOrders != null)
+            if (remoteObjects != null)
             {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
 
                 if (objectToRequest.Count > 0)
                 {
@@ -405,20 +405,20 @@ namespace Presentation
                     }
                 }
 
-                BevandaManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                BevandaManager.Remove(GetObjectsToDelete(localObjects, remoteObjects));
             }
         }
         #endregion
 
         #region Ingrediente
-        private void SyncIngredienti(List<UpdatableObject> remoteOrders)
+        private void SyncIngredienti(List<UpdatableObject> remoteObjects)
         {
-            var localOrders = IngredienteManager.GetUpdatable();
+            var localObjects = IngredienteManager.GetUpdatable();
 
-            if (remoteOrders != null)
+            if (remoteObjects != null)
             {
 
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
 
                 if (objectToRequest.Count > 0)
                 {
@@ -441,19 +441,19 @@ namespace Presentation
                     }
                 }
 
-                IngredienteManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                IngredienteManager.Remove(GetObjectsToDelete(localObjects, remoteObjects));
             }
         }
         #endregion
 
         #region Tavolo
-        private void SyncTavoli(List<UpdatableObject> remoteOrders)
+        private void SyncTavoli(List<UpdatableObject> remoteObjects)
         {
-            var localOrders = TavoloManager.GetUpdatable();
+            var localObjects = TavoloManager.GetUpdatable();
 
-            if (remoteOrders != null)
+            if (remoteObjects != null)
             {
-                GetObjectsToRequest(remoteOrders, localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
+                GetObjectsToRequest(remoteObjects, localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest);
 
                 if (objectToRequest.Count > 0)
                 {
@@ -476,7 +476,7 @@ namespace Presentation
                     }
                 }
 
-                TavoloManager.Remove(GetObjectsToDelete(localOrders, remoteOrders));
+                TavoloManager.Remove(GetObjectsToDelete(localObjects, remoteObjects));
             }
         }
         #endregion
@@ -487,29 +487,29 @@ namespace Presentation
         /// the local one is both updated and requested. Equal or older remote dates leave the local
         /// copy untouched. Remote objects are only ever marked as add or update, never both.
         /// </summary>
-        private static void GetObjectsToRequest(List<UpdatableObject> remoteOrders, List<UpdatableObject> localOrders, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest)
+        private static void GetObjectsToRequest(List<UpdatableObject> remoteObjects, List<UpdatableObject> localObjects, out List<Guid> objectToAdd, out List<Guid> objectToUpdate, out List<Guid> objectToRequest)
         {
             objectToAdd = [];
             objectToUpdate = [];
             objectToRequest = [];
 
-            if (remoteOrders != null)
+            if (remoteObjects != null)
             {
-                foreach (var updatableObjectTmp in remoteOrders)
+                foreach (var remoteObject in remoteObjects)
                 {
                     // A duplicate Id in the local list makes SingleOrDefault throw. Sync then
                     // counts the whole run as a failed attempt. The lookup is a linear scan per
                     // remote object.
-                    var localUpdatableObject = localOrders.Where(o => o.Id == updatableObjectTmp.Id).SingleOrDefault();
+                    var localUpdatableObject = localObjects.Where(o => o.Id == remoteObject.Id).SingleOrDefault();
                     if (localUpdatableObject == null)
                     {
-                        objectToAdd.Add(updatableObjectTmp.Id);
-                        objectToRequest.Add(updatableObjectTmp.Id);
+                        objectToAdd.Add(remoteObject.Id);
+                        objectToRequest.Add(remoteObject.Id);
                     }
-                    else if (TimeUtility.CompareDate(localUpdatableObject.DataUltimaModifica, updatableObjectTmp.DataUltimaModifica) < 0)
+                    else if (TimeUtility.CompareDate(localUpdatableObject.DataUltimaModifica, remoteObject.DataUltimaModifica) < 0)
                     {
-                        objectToUpdate.Add(updatableObjectTmp.Id);
-                        objectToRequest.Add(updatableObjectTmp.Id);
+                        objectToUpdate.Add(remoteObject.Id);
+                        objectToRequest.Add(remoteObject.Id);
                     }
                 }
             }
@@ -519,16 +519,16 @@ namespace Presentation
         /// Returns local Ids absent from the remote list, as strings because Remove takes string
         /// Ids. An empty remote list marks every local object for removal.
         /// </summary>
-        private static List<string> GetObjectsToDelete(List<UpdatableObject> localOrders, List<UpdatableObject> remoteOrders)
+        private static List<string> GetObjectsToDelete(List<UpdatableObject> localObjects, List<UpdatableObject> remoteObjects)
         {
             List<string> objectToRemove = [];
 
-            foreach (var updatableObjetTmp in localOrders)
+            foreach (var localObject in localObjects)
             {
                 // A duplicate Id in the remote list makes SingleOrDefault throw here.
-                var remoteUpdatableObject = remoteOrders.Where(o => o.Id == updatableObjetTmp.Id).SingleOrDefault();
+                var remoteUpdatableObject = remoteObjects.Where(o => o.Id == localObject.Id).SingleOrDefault();
                 if (remoteUpdatableObject == null)
-                    objectToRemove.Add(updatableObjetTmp.Id.ToString());
+                    objectToRemove.Add(localObject.Id.ToString());
             }
 
             return objectToRemove;

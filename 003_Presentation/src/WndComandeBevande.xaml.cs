@@ -25,8 +25,8 @@ namespace Presentation
     {
         public int NumeroStampa
         {
-            set => MainWindow.numeroStampecomandeBevande = value;
-            get => MainWindow.numeroStampecomandeBevande;
+            set => MainWindow.numeroStampeComandeBevande = value;
+            get => MainWindow.numeroStampeComandeBevande;
         }
 
         public Dictionary<Guid, int> ComandeStampate

@@ -174,21 +174,22 @@ namespace Presentation.Utilities
 				ControlsUtility.AddLabelToStackPanel(stpRiepilogo, "", 14, true, false);
 				ControlsUtility.AddLabelToStackPanel(stpRiepilogo, Resources.Strings.WndTablet_GeneraOrdinazione_Bevande, 24, true, false);
 				List<PrintableItem> ListaStampaBevande = new List<PrintableItem>();
-				foreach (ConsegnaBevanda cnsPort in ConsegneBevande)
+				foreach (ConsegnaBevanda cnsBev in ConsegneBevande)
+
 				{
 					// Drinks without notes merge by Id alone. Drinks with notes merge only with
 					// the same description with notes.
-					if (String.IsNullOrWhiteSpace(cnsPort.Note))
+					if (String.IsNullOrWhiteSpace(cnsBev.Note))
 					{
 						// Drinks use the plain Bevanda.Costo, so ScalaCostoIngredienti has no
 						// effect on them.
-						if (ListaStampaBevande.Where(o => o.Id == cnsPort.Bevanda.Id).Any()) { ListaStampaBevande.Where(o => o.Id == cnsPort.Bevanda.Id).FirstOrDefault().Quantita++; ListaStampaBevande.Where(o => o.Id == cnsPort.Bevanda.Id).FirstOrDefault().Totale += cnsPort.Bevanda.Costo; }
-						else { ListaStampaBevande.Add(new PrintableItem() { Id = cnsPort.Bevanda.Id, Quantita = 1, Descrizione = cnsPort.DescrizioneConNote, Totale = cnsPort.Bevanda.Costo }); }
+						if (ListaStampaBevande.Where(o => o.Id == cnsBev.Bevanda.Id).Any()) { ListaStampaBevande.Where(o => o.Id == cnsBev.Bevanda.Id).FirstOrDefault().Quantita++; ListaStampaBevande.Where(o => o.Id == cnsBev.Bevanda.Id).FirstOrDefault().Totale += cnsBev.Bevanda.Costo; }
+						else { ListaStampaBevande.Add(new PrintableItem() { Id = cnsBev.Bevanda.Id, Quantita = 1, Descrizione = cnsBev.DescrizioneConNote, Totale = cnsBev.Bevanda.Costo }); }
 					}
 					else
 					{
-						if (ListaStampaBevande.Where(o => o.Id == cnsPort.Bevanda.Id && o.Descrizione == cnsPort.DescrizioneConNote).Any()) { ListaStampaBevande.Where(o => o.Id == cnsPort.Bevanda.Id && o.Descrizione == cnsPort.DescrizioneConNote).FirstOrDefault().Quantita++; ListaStampaBevande.Where(o => o.Id == cnsPort.Bevanda.Id && o.Descrizione == cnsPort.DescrizioneConNote).FirstOrDefault().Totale += cnsPort.Bevanda.Costo; }
-						else { ListaStampaBevande.Add(new PrintableItem() { Id = cnsPort.Bevanda.Id, Quantita = 1, Descrizione = cnsPort.DescrizioneConNote, Totale = cnsPort.Bevanda.Costo }); }
+						if (ListaStampaBevande.Where(o => o.Id == cnsBev.Bevanda.Id && o.Descrizione == cnsBev.DescrizioneConNote).Any()) { ListaStampaBevande.Where(o => o.Id == cnsBev.Bevanda.Id && o.Descrizione == cnsBev.DescrizioneConNote).FirstOrDefault().Quantita++; ListaStampaBevande.Where(o => o.Id == cnsBev.Bevanda.Id && o.Descrizione == cnsBev.DescrizioneConNote).FirstOrDefault().Totale += cnsBev.Bevanda.Costo; }
+						else { ListaStampaBevande.Add(new PrintableItem() { Id = cnsBev.Bevanda.Id, Quantita = 1, Descrizione = cnsBev.DescrizioneConNote, Totale = cnsBev.Bevanda.Costo }); }
 					}
 				}
 				foreach (PrintableItem prts in ListaStampaBevande)

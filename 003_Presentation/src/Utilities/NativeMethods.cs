@@ -21,7 +21,7 @@ public static class NativeMethods
     private const uint WM_SYSCOMMAND = 0x0112;  // Messaggio per comandi di sistema (finestra)
     private const uint SC_RESTORE = 0xF120;    // Comando per ripristinare la finestra
 
-    private static readonly string OnScreenKeyboadApplication = "osk.exe";
+    private static readonly string OnScreenKeyboardApplication = "osk.exe";
 
     /// <summary>
     /// Calls Show twice with a 200 ms pause, so the second call finds the keyboard the first one
@@ -37,10 +37,10 @@ public static class NativeMethods
     private static Process Show()
     {
         // When TabTip.exe exists at this fixed path it is used, and osk.exe is never tried.
-        var onScreenKeyboadApplication = @"C:\Program Files\Common Files\microsoft shared\ink\TabTip.exe";
-        if (!File.Exists(onScreenKeyboadApplication))
+        var touchKeyboardApplication = @"C:\Program Files\Common Files\microsoft shared\ink\TabTip.exe";
+        if (!File.Exists(touchKeyboardApplication))
         {
-            var key = Path.GetFileNameWithoutExtension(OnScreenKeyboadApplication);
+            var key = Path.GetFileNameWithoutExtension(OnScreenKeyboardApplication);
             // If several processes share the name, only the first one found is used.
             var keyboardProcess = Process.GetProcesses().Where(process => process.ProcessName == key).FirstOrDefault();
             if (keyboardProcess == null)
@@ -48,13 +48,13 @@ public static class NativeMethods
                 // Turns off WOW64 file-system redirection so a 32-bit process finds osk.exe in the
                 // native system folder.
                 IntPtr ptr = IntPtr.Zero;
-                var x = false;
+                var redirectionDisabled = false;
                 if (Environment.Is64BitOperatingSystem)
                 {
-                    x = Wow64DisableWow64FsRedirection(ref ptr);
+                    redirectionDisabled = Wow64DisableWow64FsRedirection(ref ptr);
                 }
 
-                Process? p = new Process() { StartInfo = { FileName = OnScreenKeyboadApplication, UseShellExecute = true } };
+                Process? p = new Process() { StartInfo = { FileName = OnScreenKeyboardApplication, UseShellExecute = true } };
                 p.Start();
                 // Waits at most 2000 ms for the keyboard to accept input.
                 p.WaitForInputIdle(2000);
@@ -62,7 +62,8 @@ public static class NativeMethods
                 if (Environment.Is64BitOperatingSystem)
                 {
                     // Redirection is restored only if it was actually turned off.
-                    if (x)
+                    if (redirectionDisabled)
+
                         Wow64RevertWow64FsRedirection(ptr);
                 }
 
@@ -73,17 +74,17 @@ public static class NativeMethods
             {
                 // Sends WM_SYSCOMMAND with SC_RESTORE to bring the open keyboard window back from
                 // minimized.
-                SendMessage(keyboardProcess.MainWindowHandle, WM_SYSCOMMAND, new IntPtr(0xF120), new IntPtr(0));
+                SendMessage(keyboardProcess.MainWindowHandle, WM_SYSCOMMAND, new IntPtr(SC_RESTORE), new IntPtr(0));
                 return keyboardProcess;
             }
         }
         else
         {
-            var key = Path.GetFileNameWithoutExtension(onScreenKeyboadApplication);
+            var key = Path.GetFileNameWithoutExtension(touchKeyboardApplication);
             var keyboardProcess = Process.GetProcesses().Where(process => process.ProcessName == key).FirstOrDefault();
             if (keyboardProcess == null)
             {
-                Process? p = new Process() { StartInfo = { FileName = onScreenKeyboadApplication, UseShellExecute = true } };
+                Process? p = new Process() { StartInfo = { FileName = touchKeyboardApplication, UseShellExecute = true } };
                 p.Start();
                 return p;
             }

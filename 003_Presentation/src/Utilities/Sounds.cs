@@ -12,8 +12,8 @@ namespace Presentation.Utilities
         {
             // The file is looked up under the application's base directory, so a relative "Sounds"
             // folder must ship next to the executable.
-            var tmp = Path.Combine(applicationPath, "Sounds\\notifica.wav");
-            var soundPlayer = new SoundPlayer(@tmp);
+            var soundPlayer = new SoundPlayer(Path.Combine(applicationPath, "Sounds\\notifica.wav"));
+
             // Play returns at once and the sound runs asynchronously; a missing or invalid file
             // surfaces as an exception from this call.
             soundPlayer.Play();

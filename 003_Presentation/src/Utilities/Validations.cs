@@ -12,7 +12,7 @@ namespace Presentation.Utilities
         /// domain of 2 to 9 letters.
         /// </summary>
         [GeneratedRegex("^([0-9a-zA-Z]([-.\\w]*[0-9a-zA-Z])*@([0-9a-zA-Z][-\\w]*[0-9a-zA-Z]\\.)+[a-zA-Z]{2,9})$")]
-        private static partial Regex MyRegex();
+        private static partial Regex EmailRegex();
 
         private const string CarattereACapo = "\n";
 
@@ -63,7 +63,7 @@ namespace Presentation.Utilities
                 errorMessage += messaggioVuota + CarattereACapo;
                 result = false;
             }
-            else if (!MyRegex().IsMatch(valore))
+            else if (!EmailRegex().IsMatch(valore))
             {
                 errorMessage += messaggioNonValida + CarattereACapo;
                 result = false;
