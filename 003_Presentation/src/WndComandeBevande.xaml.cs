@@ -347,9 +347,9 @@ namespace Presentation
             uc.Select();
             comandaSelezionata = uc.Comanda;
 
-            foreach (UCComanda comanda in wrpBevande.Children)
-                if (comanda.Comanda.Id != comandaSelezionata.Id)
-                    comanda.Unselect();
+            foreach (UCComanda controllo in wrpBevande.Children)
+                if (controllo.Comanda.Id != comandaSelezionata.Id)
+                    controllo.Unselect();
 
             // LINQ OrderBy is a stable sort, so the second OrderBy (drink type) becomes the
             // primary key and the description only orders items within a type.
@@ -403,9 +403,8 @@ namespace Presentation
                     var now = DateTime.Now;
                     GetInstance(Strings.Lingua).ComandaManager.EvadiBevande(comandaSelezionata.Id, now);
 
-                    var comandeBevande = comandaSelezionata.ConsegneBevanda;
+                    comandaSelezionata.ConsegneBevanda.ForEach(o =>
 
-                    comandeBevande.ForEach(o =>
                     {
                         if (!o.DataConsegna.HasValue)
                             o.DataConsegna = now;
@@ -508,8 +507,8 @@ namespace Presentation
             comandaSelezionata = null;
             BevandeSelezionatePerEvasione.Clear();
 
-            foreach (UCComanda comanda in wrpBevande.Children)
-                comanda.Unselect();
+            foreach (UCComanda controllo in wrpBevande.Children)
+                controllo.Unselect();
 
             lblNumeroCoperti.Visibility = Visibility.Collapsed;
         }
@@ -568,11 +567,11 @@ namespace Presentation
                 if (e.Conto != null)
                     foreach (var comanda in e.Conto.Comande)
                     {
-                        var uc = comande.SingleOrDefault(o => o.Id == comanda.Id);
-                        if (uc != null)
+                        var daRimuovere = comande.SingleOrDefault(o => o.Id == comanda.Id);
+                        if (daRimuovere != null)
                         {
                             comanda.Conto = e.Conto;
-                            comande.Remove(uc);
+                            comande.Remove(daRimuovere);
                             comande.Add(comanda);
 
                             var comandeOrdinate = new List<Comanda>();

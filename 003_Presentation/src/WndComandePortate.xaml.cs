@@ -323,7 +323,7 @@ namespace Presentation
                                             // Marks the order as printed on the server, so
                                             // GetAllContoAperto* should return it with the flag
                                             // already set on later refreshes.
-                                            DataAccessLayerProxy.Managers.Base.DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).ComandaManager.Stampata(comanda);
+                                            DataAccess.GetInstance(Strings.Lingua).ComandaManager.Stampata(comanda);
 
                                             // Keeps the first number assigned to an order, so a
                                             // reprint from bntStampaComanda_Click reuses it
@@ -366,18 +366,18 @@ namespace Presentation
                         {
                             if (comanda.ConsegnePortata.Count != 0)
                             {
-                                UCComanda Comanda = new() { Comanda = comanda, ForPortata = true };
+                                UCComanda uc = new() { Comanda = comanda, ForPortata = true };
 
-                                Comanda.MostraComanda(VisualizzaNomiTavoli);
+                                uc.MostraComanda(VisualizzaNomiTavoli);
 
-                                Comanda.ComandaClick += new UCComanda.UserControlClickHandler(btnComanda_Click);
+                                uc.ComandaClick += new UCComanda.UserControlClickHandler(btnComanda_Click);
 
                                 if (comandaSelezionata is not null && comanda.Id == comandaSelezionata.Id)
                                 {
-                                    Comanda.Select();
+                                    uc.Select();
                                 }
 
-                                _ = wrpPortate.Children.Add(Comanda);
+                                _ = wrpPortate.Children.Add(uc);
                             }
                         }
 
@@ -389,9 +389,9 @@ namespace Presentation
         }
         private void btnComanda_Click(object sender, EventArgs e)
         {
-            UCComanda Comanda = (UCComanda)sender;
-            Comanda.Select();
-            comandaSelezionata = Comanda.Comanda;
+            UCComanda uc = (UCComanda)sender;
+            uc.Select();
+            comandaSelezionata = uc.Comanda;
 
             foreach (UCComanda C in wrpPortate.Children)
             {
@@ -402,7 +402,7 @@ namespace Presentation
             }
 
             // The course column is shown only if some dish is not in course 1.
-            dtgComandaPortata.Columns[1].Visibility = Comanda.Comanda.ConsegnePortata.Where(o => o.Uscita != 1).Any() ? Visibility.Visible : Visibility.Hidden;
+            dtgComandaPortata.Columns[1].Visibility = uc.Comanda.ConsegnePortata.Where(o => o.Uscita != 1).Any() ? Visibility.Visible : Visibility.Hidden;
 
             // Each OrderBy re-sorts the whole list, so the last key wins: rows end up ordered by
             // Uscita, then type description, then description with notes, since LINQ ordering is
@@ -410,28 +410,28 @@ namespace Presentation
             dtgComandaPortata.ItemsSource = comandaSelezionata.ConsegnePortata.OrderBy(o => o.DescrizioneConNote).OrderBy(o => o.Portata.TipoPortata.Descrizione).OrderBy(o => o.Uscita).ToList();
             PortateSelezionatePerEvasione.Clear();
 
-            if (!string.IsNullOrWhiteSpace(Comanda.Comanda.Cameriere) || Comanda.Comanda.Conto!.Coperti.Count > 0 || Comanda.Comanda.Conto.Asporto is not null)
+            if (!string.IsNullOrWhiteSpace(uc.Comanda.Cameriere) || uc.Comanda.Conto!.Coperti.Count > 0 || uc.Comanda.Conto.Asporto is not null)
             {
                 string nomeCameriereENumeroCoperti = string.Empty;
                 lblNumeroCoperti.Visibility = Visibility.Visible;
-                if (!string.IsNullOrWhiteSpace(Comanda.Comanda.Cameriere))
+                if (!string.IsNullOrWhiteSpace(uc.Comanda.Cameriere))
                 {
-                    nomeCameriereENumeroCoperti += Strings.Cameriere + " " + Comanda.Comanda.Cameriere;
+                    nomeCameriereENumeroCoperti += Strings.Cameriere + " " + uc.Comanda.Cameriere;
                 }
-                if (Comanda.Comanda.Conto.Coperti.Count > 0)
+                if (uc.Comanda.Conto.Coperti.Count > 0)
                 {
-                    nomeCameriereENumeroCoperti += (string.IsNullOrWhiteSpace(nomeCameriereENumeroCoperti) ? string.Empty : "\n") + Strings.WndAmministrazione_Statistiche_LblNumeroCoperti + " " + Comanda.Comanda.Conto.Coperti.Count.ToString();
+                    nomeCameriereENumeroCoperti += (string.IsNullOrWhiteSpace(nomeCameriereENumeroCoperti) ? string.Empty : "\n") + Strings.WndAmministrazione_Statistiche_LblNumeroCoperti + " " + uc.Comanda.Conto.Coperti.Count.ToString();
                 }
 
-                if (Comanda.Comanda.Conto.Asporto is not null)
+                if (uc.Comanda.Conto.Asporto is not null)
                 {
-                    string asporto = Strings.WndTablet_GeneraRiepilogo_AsportoPer + Comanda.Comanda.Conto.Asporto.NominativoDestinatario;
-                    if (!string.IsNullOrEmpty(Comanda.Comanda.Conto.Asporto.Ora))
+                    string asporto = Strings.WndTablet_GeneraRiepilogo_AsportoPer + uc.Comanda.Conto.Asporto.NominativoDestinatario;
+                    if (!string.IsNullOrEmpty(uc.Comanda.Conto.Asporto.Ora))
                     {
-                        asporto += " - " + Strings.WndTabletlblOraAsporto + " " + Comanda.Comanda.Conto.Asporto.Ora;
+                        asporto += " - " + Strings.WndTabletlblOraAsporto + " " + uc.Comanda.Conto.Asporto.Ora;
                     }
-                    asporto += string.IsNullOrEmpty(Comanda.Comanda.Conto.Asporto.Telefono) ? string.Empty : "\n" + Strings.WndTabletlblTelefonoAsporto + " " + Comanda.Comanda.Conto.Asporto.Telefono;
-                    asporto += string.IsNullOrEmpty(Comanda.Comanda.Conto.Asporto.Indirizzo) ? string.Empty : "\n" + Strings.WndTabletlblIndirizzoAsporto + " " + Comanda.Comanda.Conto.Asporto.Indirizzo;
+                    asporto += string.IsNullOrEmpty(uc.Comanda.Conto.Asporto.Telefono) ? string.Empty : "\n" + Strings.WndTabletlblTelefonoAsporto + " " + uc.Comanda.Conto.Asporto.Telefono;
+                    asporto += string.IsNullOrEmpty(uc.Comanda.Conto.Asporto.Indirizzo) ? string.Empty : "\n" + Strings.WndTabletlblIndirizzoAsporto + " " + uc.Comanda.Conto.Asporto.Indirizzo;
 
                     nomeCameriereENumeroCoperti += (string.IsNullOrWhiteSpace(nomeCameriereENumeroCoperti) ? string.Empty : "\n") + asporto;
                 }
