@@ -36,8 +36,8 @@ namespace Presentation
                 lblSelezione.Content = Presentation.Resources.Strings.WndMostraContoSelezione + value.ToString() + Presentation.Resources.Strings.Valuta;
                 // A null discount counts as zero here, so the balance still works after the
                 // discount is removed.
-                decimal tmp = (Totale - Pagato) - (Sconto.GetValueOrDefault() + value);
-                _Residuo = tmp > 0 ? tmp : 0;
+                decimal residuo = (Totale - Pagato) - (Sconto.GetValueOrDefault() + value);
+                _Residuo = residuo > 0 ? residuo : 0;
                 lblRimasto.Content = Presentation.Resources.Strings.WndMostraContoResiduo + " " + _Residuo.ToString() + Presentation.Resources.Strings.Valuta;
             }
         }
@@ -245,13 +245,13 @@ namespace Presentation
 
         private void OnDeleteBevanda(object sender, RoutedEventArgs e)
         {
-            WndMessageBox uCMessageBox = new WndMessageBox()
+            WndMessageBox wndMessageBox = new WndMessageBox()
             {
                 FinestraDiConferma = true,
                 Testo = Presentation.Resources.Strings.ConfermaEliminazioneComandaBevanda
             };
-            uCMessageBox.MostraMessaggio();
-            if (uCMessageBox.ShowDialog() ?? false)
+            wndMessageBox.MostraMessaggio();
+            if (wndMessageBox.ShowDialog() ?? false)
             {
                 DataAccessLayerProxy.Objects.ConsegnaBevanda ConsegnaBevanda = (DataAccessLayerProxy.Objects.ConsegnaBevanda)dtgComandeBevande.SelectedItem;
                 // The item is removed from storage first and then from the in-memory orders, so
@@ -273,13 +273,13 @@ namespace Presentation
 
         private void OnDeletePortata(object sender, RoutedEventArgs e)
         {
-            WndMessageBox uCMessageBox = new WndMessageBox()
+            WndMessageBox wndMessageBox = new WndMessageBox()
             {
                 FinestraDiConferma = true,
                 Testo = Presentation.Resources.Strings.ConfermaEliminazioneComandaPortata
             };
-            uCMessageBox.MostraMessaggio();
-            if (uCMessageBox.ShowDialog() ?? false)
+            wndMessageBox.MostraMessaggio();
+            if (wndMessageBox.ShowDialog() ?? false)
             {
                 DataAccessLayerProxy.Objects.ConsegnaPortata ConsegnaPortata = (DataAccessLayerProxy.Objects.ConsegnaPortata)dtgComandePortate.SelectedItem;
                 DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).ConsegnaPortataManager.Remove(ConsegnaPortata.Id);
@@ -479,13 +479,13 @@ namespace Presentation
         {
             if (Sconto is null)
             {
-                WndSconto pltSconto = new WndSconto()
+                WndSconto wndSconto = new WndSconto()
                 {
                     Totale = this.Totale
                 };
-                if (pltSconto.ShowDialog() ?? false)
+                if (wndSconto.ShowDialog() ?? false)
                 {
-                    Sconto = pltSconto.Sconto;
+                    Sconto = wndSconto.Sconto;
                     DataAccess.GetInstance(Presentation.Resources.Strings.Lingua).ContoManager.ImpostaSconto(this.Conto.Id, Sconto);
                     if (Conto.Asporto != null)
                     {
@@ -504,8 +504,8 @@ namespace Presentation
             }
             // This is the same formula as the Selezione setter, repeated so that adding or
             // removing a discount updates the balance without changing the selection.
-            decimal tmp = (Totale - Pagato) - Sconto.GetValueOrDefault() - Selezione;
-            _Residuo = tmp > 0 ? tmp : 0;
+            decimal residuo = (Totale - Pagato) - Sconto.GetValueOrDefault() - Selezione;
+            _Residuo = residuo > 0 ? residuo : 0;
             lblRimasto.Content = Presentation.Resources.Strings.WndMostraContoResiduo + " " + _Residuo.ToString() + Presentation.Resources.Strings.Valuta;
         }
     }

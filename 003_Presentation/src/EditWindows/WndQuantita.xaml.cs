@@ -33,17 +33,17 @@ namespace Presentation.EditWindows
 
         private static bool IsTextAllowed(string text)
         {
-            var regex = MyRegex();
             // Allowed only when the text has no non-digit character. "42" passes, "4a" is
             // rejected, and an empty string passes.
-            return !regex.IsMatch(text);
+            return !NonDigitRegex().IsMatch(text);
         }
 
         /// <summary>
         /// Source-generated at compile time. The pattern matches any run of one or more non-digits.
         /// </summary>
         [GeneratedRegex("[^0-9]+")]
-        private static partial Regex MyRegex();
+        private static partial Regex NonDigitRegex();
+
 
         private void btnAnnulla_Click(object sender, RoutedEventArgs e)
         {

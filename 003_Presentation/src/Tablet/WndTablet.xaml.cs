@@ -245,14 +245,14 @@ namespace Presentation.Tablet
 
             foreach (Tavolo tavolo in TavoliAttivi)
             {
-                UCTavolo btnTmp;
+                UCTavolo ucTavolo;
                 if (VisualizzaNomiTavoli && !string.IsNullOrWhiteSpace(tavolo.Nome))
                 {
-                    btnTmp = new UCTavolo() { NomeTavolo = tavolo.NumeroENome };
+                    ucTavolo = new UCTavolo() { NomeTavolo = tavolo.NumeroENome };
                 }
                 else
                 {
-                    btnTmp = new UCTavolo() { NumeroTavolo = tavolo.NumeroTavolo };
+                    ucTavolo = new UCTavolo() { NumeroTavolo = tavolo.NumeroTavolo };
                 }
 
                 // SingleOrDefault throws if two open bills share a table number, so this relies on
@@ -260,21 +260,21 @@ namespace Presentation.Tablet
                 var contoTavoloAperto = contiAperti.SingleOrDefault(o => o.NumeroTavolo == tavolo.NumeroTavolo);
                 if (contoTavoloAperto != null)
                 {
-                    btnTmp.ContoAperto = true;
-                    btnTmp.Totale = contoTavoloAperto.Totale;
-                    btnTmp.NumeroCoperti = contoTavoloAperto.NumeroCoperti;
+                    ucTavolo.ContoAperto = true;
+                    ucTavolo.Totale = contoTavoloAperto.Totale;
+                    ucTavolo.NumeroCoperti = contoTavoloAperto.NumeroCoperti;
                 }
 
-                btnTmp.Colora();
-                btnTmp.TavoloClick += btnTavolo_Click;
+                ucTavolo.Colora();
+                ucTavolo.TavoloClick += btnTavolo_Click;
 
                 // Keeps the highlight on the chosen table when the list is rebuilt by the timer or
                 // after a save.
                 if (tavolo.NumeroTavolo == TavoloSelezionato)
                 {
-                    btnTmp.Select();
+                    ucTavolo.Select();
                 }
-                _ = wrpTavoli.Children.Add(btnTmp);
+                _ = wrpTavoli.Children.Add(ucTavolo);
             }
 
             // The takeaway button is always added last, after all the tables, whether or not a
@@ -398,12 +398,10 @@ namespace Presentation.Tablet
                     // Only the first order of a takeaway bill is read; a takeaway bill is created
                     // here with a single order.
                     Comanda comanda = conto.Comande.First();
-                    var consegnePortata = new List<ConsegnaPortata>();
-                    consegnePortata.AddRange(comanda.ConsegnePortata.Where(o => o.NonPagata).OrderBy(a => a.Portata.Nome));
-                    List<ConsegnaPortata> consegnePortataNonPagate = consegnePortata;
-                    var consegneBevande = new List<ConsegnaBevanda>();
-                    consegneBevande.AddRange(comanda.ConsegneBevanda.Where(o => o.NonPagata).OrderBy(a => a.Bevanda.Nome));
-                    List<ConsegnaBevanda> consegneBevandeNonPagate = consegneBevande;
+                    var consegnePortataNonPagate = new List<ConsegnaPortata>();
+                    consegnePortataNonPagate.AddRange(comanda.ConsegnePortata.Where(o => o.NonPagata).OrderBy(a => a.Portata.Nome));
+                    var consegneBevandeNonPagate = new List<ConsegnaBevanda>();
+                    consegneBevandeNonPagate.AddRange(comanda.ConsegneBevanda.Where(o => o.NonPagata).OrderBy(a => a.Bevanda.Nome));
 
                     if (consegnePortataNonPagate.Count > 0 || consegneBevandeNonPagate.Count > 0)
                     {
@@ -491,7 +489,7 @@ namespace Presentation.Tablet
             {
                 decimal totaleConto = 0;
 
-                int counterTmp = 1;
+                int numeroComanda = 1;
                 // Cicla tutte le comande del conto
                 foreach (Comanda comanda in conto.Comande.OrderBy(o => o.Data))
                 {
@@ -504,9 +502,9 @@ namespace Presentation.Tablet
                     if (consegnePortata.Count > 0 || consegneBevande.Count > 0)
                     {
                         StackPanel pnlOrdinazione = ControlsUtility.GeneraStackPanelComanda(stpOrdinazione);
-                        ControlsUtility.AddLabelToStackPanel(pnlOrdinazione, Presentation.Resources.Strings.WndTablet_GeneraOrdinazione_ComandaN + (counterTmp) + "", 24, true, false);
+                        ControlsUtility.AddLabelToStackPanel(pnlOrdinazione, Presentation.Resources.Strings.WndTablet_GeneraOrdinazione_ComandaN + (numeroComanda) + "", 24, true, false);
                         ControlsUtility.MostraComanda(pnlOrdinazione, comanda.Cameriere, consegnePortata, consegneBevande, ref totaleConto, ScalaCostoIngrediente);
-                        counterTmp++;
+                        numeroComanda++;
                     }
                 }
 
@@ -591,11 +589,11 @@ namespace Presentation.Tablet
         /// </summary>
         private static bool IsTextAllowed(string text)
         {
-            return !MyRegex().IsMatch(text);
+            return !DigitRegex().IsMatch(text);
         }
 
         [GeneratedRegex("[0-9]")]
-        private static partial Regex MyRegex();
+        private static partial Regex DigitRegex();
         #endregion
 
         #region Gestione portate
@@ -603,10 +601,10 @@ namespace Presentation.Tablet
         {
             if (dtgPortate.SelectedItem != null)
             {
-                UCPortata tmp = new UCPortata(MostraTastieraSuSchermo);
-                tmp.ShowPortata((Portata)dtgPortate.SelectedItem);
-                tmp.RimuoviClick += RimuoviPortataClick;
-                _ = wrpPortate.Children.Add(tmp);
+                UCPortata ucPortata = new UCPortata(MostraTastieraSuSchermo);
+                ucPortata.ShowPortata((Portata)dtgPortate.SelectedItem);
+                ucPortata.RimuoviClick += RimuoviPortataClick;
+                _ = wrpPortate.Children.Add(ucPortata);
                 dtgPortate.UnselectAll();
             }
         }
@@ -633,10 +631,11 @@ namespace Presentation.Tablet
         {
             if (dtgBevande.SelectedItem != null)
             {
-                UCBevanda tmp = new UCBevanda(MostraTastieraSuSchermo);
-                tmp.ShowBevanda((Bevanda)dtgBevande.SelectedItem);
-                tmp.RimuoviClick += RimuoviBevandaClick;
-                _ = wrpBevande.Children.Add(tmp);
+                UCBevanda ucBevanda = new UCBevanda(MostraTastieraSuSchermo);
+                ucBevanda.ShowBevanda((Bevanda)dtgBevande.SelectedItem);
+                ucBevanda.RimuoviClick += RimuoviBevandaClick;
+                _ = wrpBevande.Children.Add(ucBevanda);
+
                 dtgBevande.UnselectAll();
             }
         }
@@ -679,16 +678,16 @@ namespace Presentation.Tablet
                 string oraAsporto = null;
                 if (!string.IsNullOrWhiteSpace(txtOraAsporto.Text))
                 {
-                    var sbTmp = new System.Text.StringBuilder();
-                    sbTmp.Append(txtOraAsporto.Text);
+                    var sbOra = new System.Text.StringBuilder();
+                    sbOra.Append(txtOraAsporto.Text);
                     if (!string.IsNullOrWhiteSpace(txtMinutiAsporto.Text))
                     {
-                        _ = sbTmp.Append(':');
+                        _ = sbOra.Append(':');
                         // A single-digit minute gets a leading zero, so 9 and 5 become "9:05".
                         // Minutes without an hour are ignored.
-                        _ = sbTmp.Append(txtMinutiAsporto.Text.Length == 1 ? "0" + txtMinutiAsporto.Text : txtMinutiAsporto.Text);
+                        _ = sbOra.Append(txtMinutiAsporto.Text.Length == 1 ? "0" + txtMinutiAsporto.Text : txtMinutiAsporto.Text);
                     }
-                    oraAsporto = sbTmp.ToString();
+                    oraAsporto = sbOra.ToString();
                 }
 
 
@@ -765,17 +764,17 @@ namespace Presentation.Tablet
                 string oraAsporto = null;
                 if (!string.IsNullOrWhiteSpace(txtOraAsporto.Text))
                 {
-                    var sbTmp = new System.Text.StringBuilder();
-                    sbTmp.Append(txtOraAsporto.Text);
+                    var sbOra = new System.Text.StringBuilder();
+                    sbOra.Append(txtOraAsporto.Text);
                     if (!string.IsNullOrWhiteSpace(txtMinutiAsporto.Text))
                     {
-                        _ = sbTmp.Append(':');
+                        _ = sbOra.Append(':');
                         // Same time format as the summary: hour alone, or hour:minutes with the
                         // minutes padded to two digits.
-                        _ = sbTmp.Append(txtMinutiAsporto.Text.Length == 1 ? "0" + txtMinutiAsporto.Text : txtMinutiAsporto.Text);
+                        _ = sbOra.Append(txtMinutiAsporto.Text.Length == 1 ? "0" + txtMinutiAsporto.Text : txtMinutiAsporto.Text);
                     }
 
-                    oraAsporto = sbTmp.ToString();
+                    oraAsporto = sbOra.ToString();
                 }
 
                 var asporto = new Asporto()

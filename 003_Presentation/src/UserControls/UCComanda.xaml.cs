@@ -158,18 +158,18 @@ namespace Presentation.UserControls
         {
             // True when nothing is pending, including when the list is empty, so an order with no
             // items is shown as completed.
-            bool onlyConsegnateBevande = false;
+            bool tutteConsegnate = false;
             
             if (ForPortata)
             {
-                onlyConsegnateBevande = !Comanda.ConsegnePortata.Where(o => o.DataConsegna == null).Any();
+                tutteConsegnate = !Comanda.ConsegnePortata.Where(o => o.DataConsegna == null).Any();
             }
             else
             {
-                onlyConsegnateBevande = !Comanda.ConsegneBevanda.Where(o => o.DataConsegna == null).Any();
+                tutteConsegnate = !Comanda.ConsegneBevanda.Where(o => o.DataConsegna == null).Any();
             }
 
-            if (onlyConsegnateBevande)
+            if (tutteConsegnate)
             {
                 btnDettaglioComanda.Background = new SolidColorBrush(Colors.LightBlue);
                 lblNumeroTavolo.Foreground = new SolidColorBrush(Colors.Black);
