@@ -320,11 +320,11 @@ namespace Presentation
             // Rows are sorted by quantity, highest first, before grouping by Tipo. Grouping keeps
             // that order inside each group. For example, with Pizza 40, Pasta 25 and Pizza 10, the
             // Pizza group lists 40 before 10.
-            ListCollectionView lcv = new(PortateConsumate.OrderByDescending(o => o.Numero).ToList());
+            ListCollectionView lcvPortate = new(PortateConsumate.OrderByDescending(o => o.Numero).ToList());
             // "Tipo" must match the property name on OggettoConsumabile. The group header template
             // in the XAML binds to the group Name, which is that type description.
-            lcv.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
-            dtgPortateConsumate.ItemsSource = lcv;
+            lcvPortate.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
+            dtgPortateConsumate.ItemsSource = lcvPortate;
 
             List<OggettoConsumabile> BevandeConsumate = new();
 
@@ -337,9 +337,9 @@ namespace Presentation
                     BevandeConsumate.Add(new(Bevanda.TipoBevanda.Descrizione, Bevanda.Nome, item.Value));
             }
 
-            ListCollectionView lcv1 = new(BevandeConsumate.OrderByDescending(o => o.Numero).ToList());
-            lcv1.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
-            dtgBevandeConsumate.ItemsSource = lcv1;
+            ListCollectionView lcvBevande = new(BevandeConsumate.OrderByDescending(o => o.Numero).ToList());
+            lcvBevande.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
+            dtgBevandeConsumate.ItemsSource = lcvBevande;
         }
         #endregion
 
@@ -430,31 +430,31 @@ namespace Presentation
         {
             // A new PlotModel is built on each call and replaces the previous one, so old series
             // are never carried over.
-            var PltStatisticheIncassiMensili = new PlotModel { Title = Strings.WndAmministrazione_Statistiche_PltStatisticheIncassi_Title };
-            PltStatisticheIncassiMensili.Series.Clear();
-            PltStatisticheIncassiMensili.Legends.Add(new Legend { LegendPosition = LegendPosition.TopLeft });
+            var modelloIncassiMensili = new PlotModel { Title = Strings.WndAmministrazione_Statistiche_PltStatisticheIncassi_Title };
+            modelloIncassiMensili.Series.Clear();
+            modelloIncassiMensili.Legends.Add(new Legend { LegendPosition = LegendPosition.TopLeft });
             // Fixed colours keep the series recognisable across refreshes: red is the total, green
             // tables, blue takeaway, orange counter.
             var line = new LineSeries { ItemsSource = puntiIncassi, Title = Strings.WndAmministrazione_Statistiche_LnsIncassi, Color = OxyPlot.OxyColor.FromRgb(255, 0, 0) };
-            PltStatisticheIncassiMensili.Series.Add(line);
+            modelloIncassiMensili.Series.Add(line);
 
             var lineTavoli = new LineSeries { ItemsSource = puntiTavoli, Title = Strings.WndAmministrazione_Statistiche_LnsTavoli, Color = OxyPlot.OxyColor.FromRgb(0, 255, 0) };
-            PltStatisticheIncassiMensili.Series.Add(lineTavoli);
+            modelloIncassiMensili.Series.Add(lineTavoli);
 
             var lineAsporto = new LineSeries { ItemsSource = puntiAsporto, Title = Strings.WndAmministrazione_Statistiche_LnsAsporto, Color = OxyPlot.OxyColor.FromRgb(0, 0, 255) };
-            PltStatisticheIncassiMensili.Series.Add(lineAsporto);
+            modelloIncassiMensili.Series.Add(lineAsporto);
 
             var lineBanco = new LineSeries { ItemsSource = puntiBanco, Title = Strings.WndAmministrazione_Statistiche_LnsBanco, Color = OxyPlot.OxyColor.FromRgb(255, 165, 0) };
-            PltStatisticheIncassiMensili.Series.Add(lineBanco);
+            modelloIncassiMensili.Series.Add(lineBanco);
 
             // The x axis spans 1 to the number of takeaway points. The four series are assumed to
             // hold one point per day with X starting at 1. For example, 31 points give an axis
             // from 1 to 31.
-            PltStatisticheIncassiMensili.Axes.Add(new LinearAxis { Position = AxisPosition.Bottom, Minimum = 1, MinimumMinorStep = 1, Maximum = puntiAsporto.Count, Title = Strings.WndAmministrazione_Statistiche_LnrGiorni, IsZoomEnabled = false });
+            modelloIncassiMensili.Axes.Add(new LinearAxis { Position = AxisPosition.Bottom, Minimum = 1, MinimumMinorStep = 1, Maximum = puntiAsporto.Count, Title = Strings.WndAmministrazione_Statistiche_LnrGiorni, IsZoomEnabled = false });
             // The y axis has no set maximum, so it scales to the largest takings value among the
             // four series.
-            PltStatisticheIncassiMensili.Axes.Add(new LinearAxis { Position = AxisPosition.Left, Minimum = 0, IsZoomEnabled = false, Title = Strings.WndAmministrazione_Statistiche_LnrYIncassi });
-            pltStatisticheIncassiMensili.Model = PltStatisticheIncassiMensili;
+            modelloIncassiMensili.Axes.Add(new LinearAxis { Position = AxisPosition.Left, Minimum = 0, IsZoomEnabled = false, Title = Strings.WndAmministrazione_Statistiche_LnrYIncassi });
+            pltStatisticheIncassiMensili.Model = modelloIncassiMensili;
         }
 
         /// <summary>
@@ -466,21 +466,21 @@ namespace Presentation
             // Without a selected year and month, the previous coverage chart is left in place.
             if ((cmbAnnoStatisticheMensili.SelectedItem != null) && (cmbMeseStatisticheMensili.SelectedItem != null))
             {
-                var PltStatisticheCopertiMensili = new PlotModel { Title = Strings.WndAmministrazione_Statistiche_PltStatisticheCoperti_Title };
-                PltStatisticheCopertiMensili.Series.Clear();
-                PltStatisticheCopertiMensili.Legends.Add(new Legend { LegendPosition = LegendPosition.TopLeft });
+                var modelloCopertiMensili = new PlotModel { Title = Strings.WndAmministrazione_Statistiche_PltStatisticheCoperti_Title };
+                modelloCopertiMensili.Series.Clear();
+                modelloCopertiMensili.Legends.Add(new Legend { LegendPosition = LegendPosition.TopLeft });
                 // YAxisKey "y2" ties the series to the left axis with Key "y2" added below. Both
                 // keys must change together.
                 var lineCoperti = new LineSeries { ItemsSource = punti, Title = Strings.WndAmministrazione_Statistiche_LnrYCoperti, YAxisKey = "y2" };
-                PltStatisticheCopertiMensili.Series.Add(lineCoperti);
+                modelloCopertiMensili.Series.Add(lineCoperti);
                 lineCoperti.Color = OxyPlot.OxyColor.FromRgb(0, 0, 0);
                 // The x axis runs from 1 to the point count, one tick step per day.
-                PltStatisticheCopertiMensili.Axes.Add(new LinearAxis { Position = AxisPosition.Bottom, Minimum = 1, MinimumMinorStep = 1, Maximum = punti.Count, Title = Strings.WndAmministrazione_Statistiche_LnrGiorni, IsZoomEnabled = false });
+                modelloCopertiMensili.Axes.Add(new LinearAxis { Position = AxisPosition.Bottom, Minimum = 1, MinimumMinorStep = 1, Maximum = punti.Count, Title = Strings.WndAmministrazione_Statistiche_LnrGiorni, IsZoomEnabled = false });
                 // The maximum is the highest cover count plus one, leaving headroom above the
                 // peak. For example, a peak of 42 gives an axis from 0 to 43. Max throws
                 // InvalidOperationException on an empty point list.
-                PltStatisticheCopertiMensili.Axes.Add(new LinearAxis { Key = "y2", Position = AxisPosition.Left, Minimum = 0, MinimumMinorStep = 1, IsZoomEnabled = false, Maximum = punti.Max(o => o.Y) + 1, Title = Strings.WndAmministrazione_Statistiche_LnrYCoperti });
-                pltStatisticheCopertiMensili.Model = PltStatisticheCopertiMensili;
+                modelloCopertiMensili.Axes.Add(new LinearAxis { Key = "y2", Position = AxisPosition.Left, Minimum = 0, MinimumMinorStep = 1, IsZoomEnabled = false, Maximum = punti.Max(o => o.Y) + 1, Title = Strings.WndAmministrazione_Statistiche_LnrYCoperti });
+                pltStatisticheCopertiMensili.Model = modelloCopertiMensili;
             }
 
         }
@@ -561,9 +561,9 @@ namespace Presentation
                     PortateConsumate.Add(new(Portata.TipoPortata.Descrizione, Portata.Nome, item.Value));
             }
 
-            ListCollectionView lcv = new(PortateConsumate.OrderByDescending(o => o.Numero).ToList());
-            lcv.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
-            dtgPortateConsumateMensili.ItemsSource = lcv;
+            ListCollectionView lcvPortate = new(PortateConsumate.OrderByDescending(o => o.Numero).ToList());
+            lcvPortate.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
+            dtgPortateConsumateMensili.ItemsSource = lcvPortate;
 
             List<OggettoConsumabile> BevandeConsumate = new();
 
@@ -574,9 +574,9 @@ namespace Presentation
                     BevandeConsumate.Add(new(Bevanda.TipoBevanda.Descrizione, Bevanda.Nome, item.Value));
             }
 
-            ListCollectionView lcv1 = new(BevandeConsumate.OrderByDescending(o => o.Numero).ToList());
-            lcv1.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
-            dtgBevandeConsumateMensili.ItemsSource = lcv1;
+            ListCollectionView lcvBevande = new(BevandeConsumate.OrderByDescending(o => o.Numero).ToList());
+            lcvBevande.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
+            dtgBevandeConsumateMensili.ItemsSource = lcvBevande;
         }
         #endregion
 
@@ -654,26 +654,26 @@ namespace Presentation
         /// <param name="puntiIncassi">Punti degli incassi annuali</param>
         private void BindPltStatisticheIncassiAnnuali(List<DataPoint> puntiIncassi, List<DataPoint> puntiTavoli, List<DataPoint> puntiAsporto, List<DataPoint> puntiBanco)
         {
-            var PltStatisticheIncassiAnnuali = new PlotModel { Title = Strings.WndAmministrazione_Statistiche_PltStatisticheIncassi_Title };
-            PltStatisticheIncassiAnnuali.Series.Clear();
-            PltStatisticheIncassiAnnuali.Legends.Add(new Legend { LegendPosition = LegendPosition.TopLeft });
+            var modelloIncassiAnnuali = new PlotModel { Title = Strings.WndAmministrazione_Statistiche_PltStatisticheIncassi_Title };
+            modelloIncassiAnnuali.Series.Clear();
+            modelloIncassiAnnuali.Legends.Add(new Legend { LegendPosition = LegendPosition.TopLeft });
             var line = new LineSeries { ItemsSource = puntiIncassi, Title = Strings.WndAmministrazione_Statistiche_LnsIncassi, Color = OxyPlot.OxyColor.FromRgb(255, 0, 0) };
-            PltStatisticheIncassiAnnuali.Series.Add(line);
+            modelloIncassiAnnuali.Series.Add(line);
 
             var lineTavoli = new LineSeries { ItemsSource = puntiTavoli, Title = Strings.WndAmministrazione_Statistiche_LnsTavoli, Color = OxyPlot.OxyColor.FromRgb(0, 255, 0) };
-            PltStatisticheIncassiAnnuali.Series.Add(lineTavoli);
+            modelloIncassiAnnuali.Series.Add(lineTavoli);
 
             var lineAsporto = new LineSeries { ItemsSource = puntiAsporto, Title = Strings.WndAmministrazione_Statistiche_LnsAsporto, Color = OxyPlot.OxyColor.FromRgb(0, 0, 255) };
-            PltStatisticheIncassiAnnuali.Series.Add(lineAsporto);
+            modelloIncassiAnnuali.Series.Add(lineAsporto);
 
             var lineBanco = new LineSeries { ItemsSource = puntiBanco, Title = Strings.WndAmministrazione_Statistiche_LnsBanco, Color = OxyPlot.OxyColor.FromRgb(255, 165, 0) };
-            PltStatisticheIncassiAnnuali.Series.Add(lineBanco);
+            modelloIncassiAnnuali.Series.Add(lineBanco);
 
             // On the yearly chart the x axis counts months, running from 1 to the number of
             // points. For example, 12 points give 1 to 12.
-            PltStatisticheIncassiAnnuali.Axes.Add(new LinearAxis { Position = AxisPosition.Bottom, Minimum = 1, MinimumMinorStep = 1, Maximum = puntiAsporto.Count, Title = Strings.WndAmministrazione_Statistiche_LnrMesi, IsZoomEnabled = false });
-            PltStatisticheIncassiAnnuali.Axes.Add(new LinearAxis { Position = AxisPosition.Left, Minimum = 0, IsZoomEnabled = false, Title = Strings.WndAmministrazione_Statistiche_LnrYIncassi });
-            pltStatisticheIncassiAnnuali.Model = PltStatisticheIncassiAnnuali;
+            modelloIncassiAnnuali.Axes.Add(new LinearAxis { Position = AxisPosition.Bottom, Minimum = 1, MinimumMinorStep = 1, Maximum = puntiAsporto.Count, Title = Strings.WndAmministrazione_Statistiche_LnrMesi, IsZoomEnabled = false });
+            modelloIncassiAnnuali.Axes.Add(new LinearAxis { Position = AxisPosition.Left, Minimum = 0, IsZoomEnabled = false, Title = Strings.WndAmministrazione_Statistiche_LnrYIncassi });
+            pltStatisticheIncassiAnnuali.Model = modelloIncassiAnnuali;
         }
 
         /// <summary>
@@ -685,17 +685,17 @@ namespace Presentation
             // Only the year is needed here. Without it, the previous chart stays.
             if (cmbAnnoStatisticheAnnuali.SelectedItem != null)
             {
-                var PltStatisticheCopertiAnnuali = new PlotModel { Title = Strings.WndAmministrazione_Statistiche_PltStatisticheCoperti_Title };
-                PltStatisticheCopertiAnnuali.Series.Clear();
-                PltStatisticheCopertiAnnuali.Legends.Add(new Legend { LegendPosition = LegendPosition.TopLeft });
+                var modelloCopertiAnnuali = new PlotModel { Title = Strings.WndAmministrazione_Statistiche_PltStatisticheCoperti_Title };
+                modelloCopertiAnnuali.Series.Clear();
+                modelloCopertiAnnuali.Legends.Add(new Legend { LegendPosition = LegendPosition.TopLeft });
                 var lineCoperti = new LineSeries { ItemsSource = punti, Title = Strings.WndAmministrazione_Statistiche_LnrYCoperti, YAxisKey = "y2" };
-                PltStatisticheCopertiAnnuali.Series.Add(lineCoperti);
+                modelloCopertiAnnuali.Series.Add(lineCoperti);
                 lineCoperti.Color = OxyPlot.OxyColor.FromRgb(0, 0, 0);
-                PltStatisticheCopertiAnnuali.Axes.Add(new LinearAxis { Position = AxisPosition.Bottom, Minimum = 1, MinimumMinorStep = 1, Maximum = punti.Count, Title = Strings.WndAmministrazione_Statistiche_LnrMesi, IsZoomEnabled = false });
+                modelloCopertiAnnuali.Axes.Add(new LinearAxis { Position = AxisPosition.Bottom, Minimum = 1, MinimumMinorStep = 1, Maximum = punti.Count, Title = Strings.WndAmministrazione_Statistiche_LnrMesi, IsZoomEnabled = false });
                 // Same headroom as the monthly chart: the highest cover count plus one. An empty
                 // list throws from Max.
-                PltStatisticheCopertiAnnuali.Axes.Add(new LinearAxis { Key = "y2", Position = AxisPosition.Left, Minimum = 0, MinimumMinorStep = 1, IsZoomEnabled = false, Maximum = punti.Max(o => o.Y) + 1, Title = Strings.WndAmministrazione_Statistiche_LnrYCoperti });
-                pltStatisticheCopertiAnnuali.Model = PltStatisticheCopertiAnnuali;
+                modelloCopertiAnnuali.Axes.Add(new LinearAxis { Key = "y2", Position = AxisPosition.Left, Minimum = 0, MinimumMinorStep = 1, IsZoomEnabled = false, Maximum = punti.Max(o => o.Y) + 1, Title = Strings.WndAmministrazione_Statistiche_LnrYCoperti });
+                pltStatisticheCopertiAnnuali.Model = modelloCopertiAnnuali;
             }
 
         }
@@ -750,9 +750,9 @@ namespace Presentation
                     PortateConsumate.Add(new(Portata.TipoPortata.Descrizione, Portata.Nome, item.Value));
             }
 
-            ListCollectionView lcv = new(PortateConsumate.OrderByDescending(o => o.Numero).ToList());
-            lcv.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
-            dtgPortateConsumateAnnuali.ItemsSource = lcv;
+            ListCollectionView lcvPortate = new(PortateConsumate.OrderByDescending(o => o.Numero).ToList());
+            lcvPortate.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
+            dtgPortateConsumateAnnuali.ItemsSource = lcvPortate;
 
             List<OggettoConsumabile> BevandeConsumate = new();
 
@@ -763,9 +763,9 @@ namespace Presentation
                     BevandeConsumate.Add(new(Bevanda.TipoBevanda.Descrizione, Bevanda.Nome, item.Value));
             }
 
-            ListCollectionView lcv1 = new(BevandeConsumate.OrderByDescending(o => o.Numero).ToList());
-            lcv1.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
-            dtgBevandeConsumateAnnuali.ItemsSource = lcv1;
+            ListCollectionView lcvBevande = new(BevandeConsumate.OrderByDescending(o => o.Numero).ToList());
+            lcvBevande.GroupDescriptions.Add(new PropertyGroupDescription("Tipo"));
+            dtgBevandeConsumateAnnuali.ItemsSource = lcvBevande;
         }
         #endregion
 

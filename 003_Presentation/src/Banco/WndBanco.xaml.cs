@@ -220,16 +220,16 @@ public partial class WndBanco : Window
                     Pagata = false
                 };
 
-                foreach (Ingrediente i2 in up.Ingredienti)
+                foreach (Ingrediente ingrediente in up.Ingredienti)
                 {
-                    i2.Foto = null;
-                    cp.Ingredienti.Add(i2);
+                    ingrediente.Foto = null;
+                    cp.Ingredienti.Add(ingrediente);
                 }
 
-                foreach (Ingrediente i2 in up.IngredientiRimossi)
+                foreach (Ingrediente ingrediente in up.IngredientiRimossi)
                 {
-                    i2.Foto = null;
-                    cp.IngredientiRimossi.Add(i2);
+                    ingrediente.Foto = null;
+                    cp.IngredientiRimossi.Add(ingrediente);
                 }
 
                 // Every dish is put in course 1.

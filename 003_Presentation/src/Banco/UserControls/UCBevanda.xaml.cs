@@ -58,14 +58,15 @@ namespace Presentation.Banco.UserControls
         /// </summary>
         private void btnMostraFoto_Click(object sender, RoutedEventArgs e)
         {
-            var Foto = new WndMostraFoto
+            var wndMostraFoto = new WndMostraFoto
             {
                 Foto = Convert.FromBase64String(Bevanda.Foto),
                 Descrizione = Bevanda.Descrizione,
                 Nome = Bevanda.Nome,
             };
-            Foto.MostraFoto();
-            Foto.ShowDialog();
+            wndMostraFoto.MostraFoto();
+            wndMostraFoto.ShowDialog();
+
         }
 
         private void btnMinus_Click(object sender, RoutedEventArgs e)

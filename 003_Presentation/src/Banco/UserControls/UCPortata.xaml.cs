@@ -117,14 +117,15 @@ namespace Presentation.Banco.UserControls
         }
         private void btnMostraFoto_Click(object sender, RoutedEventArgs e)
         {
-            var Foto = new WndMostraFoto
+            var wndMostraFoto = new WndMostraFoto
             {
                 Foto = Convert.FromBase64String(Portata.Foto),
                 Descrizione = Portata.Descrizione,
                 Nome = Portata.Nome,
             };
-            Foto.MostraFoto();
-            Foto.ShowDialog();
+            wndMostraFoto.MostraFoto();
+            wndMostraFoto.ShowDialog();
+
         }
 
         private void btnMinus_Click(object sender, RoutedEventArgs e)

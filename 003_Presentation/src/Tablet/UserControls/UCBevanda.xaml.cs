@@ -94,14 +94,14 @@ namespace Presentation.Tablet.UserControls
 
         private void btnMostraFoto_Click(object sender, RoutedEventArgs e)
         {
-            WndMostraFoto WndMostraFoto = new WndMostraFoto()
+            WndMostraFoto wndMostraFoto = new WndMostraFoto()
             {
                 Foto = Convert.FromBase64String(this.Bevanda.Foto),
                 Descrizione = this.Bevanda.Descrizione,
                 Nome = this.Bevanda.Nome
             };
-            WndMostraFoto.MostraFoto();
-            WndMostraFoto.ShowDialog();
+            wndMostraFoto.MostraFoto();
+            wndMostraFoto.ShowDialog();
         }
 
         private void btnMinus_Click(object sender, RoutedEventArgs e)

@@ -171,14 +171,14 @@ namespace Presentation.Tablet.UserControls
 
         private void btnMostraFoto_Click(object sender, RoutedEventArgs e)
         {
-            WndMostraFoto WndMostraFoto = new WndMostraFoto()
+            WndMostraFoto wndMostraFoto = new WndMostraFoto()
             {
                 Foto = Convert.FromBase64String(this.Portata.Foto),
                 Descrizione = this.Portata.Descrizione,
                 Nome = this.Portata.Nome
             };
-            WndMostraFoto.MostraFoto();
-            WndMostraFoto.ShowDialog();
+            wndMostraFoto.MostraFoto();
+            wndMostraFoto.ShowDialog();
         }
 
         private void btnMinus_Click(object sender, RoutedEventArgs e)
