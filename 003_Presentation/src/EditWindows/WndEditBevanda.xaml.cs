@@ -1,8 +1,8 @@
 using DataAccessLayerProxy.Managers.Base;
 using DataAccessLayerProxy.Objects;
-using Presentation.Utilities;
 using Presentation.Resources;
 using Presentation.Utilities;
+
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -60,13 +60,13 @@ namespace Presentation.EditWindows.UserControls
 
             if (result == true)
             {
-                byte[] project = File.ReadAllBytes(openFileDlg.FileName);
-                Foto = ImageUtility.ResizeImage(project, 300);
+                byte[] fotoOriginale = File.ReadAllBytes(openFileDlg.FileName);
+                Foto = ImageUtility.ResizeImage(fotoOriginale, 300);
 
                 // The preview loads the original file, while Foto keeps the bytes resized by
                 // ResizeImage.
-                var bimage = new BitmapImage(new Uri(openFileDlg.FileName));
-                imgFoto.Source = bimage;
+                imgFoto.Source = new BitmapImage(new Uri(openFileDlg.FileName));
+
             }
         }
     }
